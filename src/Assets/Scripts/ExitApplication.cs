@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ExitApplication : MonoBehaviour {
+
+	public void Exit()
+	{
+		Application.Quit();
+	}
+}

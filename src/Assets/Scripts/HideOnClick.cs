@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class HideOnClick : MonoBehaviour {
+    public GameObject objectToHide;
+	
+    public void Hide()
+    {
+        objectToHide.SetActive(false);
+    }
+}

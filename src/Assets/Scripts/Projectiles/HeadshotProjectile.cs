@@ -1,0 +1,74 @@
+using UnityEngine;
+
+public class HeadshotProjectile : MonoBehaviour
+{
+
+    public static GameObject projectilePrefab;
+
+    // fields set when created
+    public GameObject owner;
+    public int projectileDamage;
+    public float projectileRange;
+    public Vector3 initialPosition;
+    public Vector2 velocity;
+
+    private Rigidbody2D _rigidbody;
+
+    private bool rangeExceeded
+    {
+        get
+        {
+            return Vector3.Distance(transform.position, initialPosition) > projectileRange;
+        }
+    }
+
+    void Awake()
+    {
+        _rigidbody = gameObject.GetComponent<Rigidbody2D>();
+    }
+
+    private void Start()
+    {
+        _rigidbody.velocity = velocity;
+    }
+
+    private void Update()
+    {
+        if (rangeExceeded)
+        {
+            Destroy(gameObject);
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        Stats stats = col.gameObject.GetComponent<Stats>();
+        if (!stats.isDead && stats.isTargetable)
+        {
+            ActivateAction.Hit(col.gameObject, projectileDamage, owner); // Activate other scripts on target
+            projectileDamage = projectileDamage / 2;
+            if (!stats.isDead)
+            {
+                Destroy(gameObject);
+            }
+        }
+    }
+
+
+    public static HeadshotProjectile CreateProjectile(GameObject owner, Vector3 position, Vector2 velocity, int damage, float range)
+    {
+        // Create the projectile
+        GameObject projectileObj = Instantiate(projectilePrefab);
+        HeadshotProjectile projectile = projectileObj.gameObject.GetComponent<HeadshotProjectile>();
+
+        // Give the projectile its properties
+        projectile.transform.position = position;
+        projectile.velocity = velocity;
+        projectile.projectileDamage = damage;
+        projectile.projectileRange = range;
+        projectile.initialPosition = position;
+        projectile.owner = owner;
+
+        return projectile;
+    }
+}

@@ -1,0 +1,67 @@
+using UnityEngine;
+
+public class NecromancerProjectile : MonoBehaviour
+{
+
+    public static GameObject projectilePrefab;
+
+    // fields set when created
+    public GameObject owner;
+    public int projectileDamage;
+    public float projectileRange;
+    public Vector3 initialPosition;
+    public Vector2 velocity;
+
+    private Rigidbody2D _rigidbody;
+
+    private bool rangeExceeded
+    {
+        get
+        {
+            return Vector3.Distance(transform.position, initialPosition) > projectileRange;
+        }
+    }
+
+    void Awake()
+    {
+        _rigidbody = gameObject.GetComponent<Rigidbody2D>();
+    }
+
+    private void Start()
+    {
+        _rigidbody.velocity = velocity;
+    }
+
+    private void Update()
+    {
+        if (rangeExceeded)
+        {
+            Destroy(gameObject);
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        ActivateAction.Hit(col.gameObject, projectileDamage, owner); // Activate other scripts on target
+        
+        Destroy(gameObject);
+    }
+
+
+    public static NecromancerProjectile CreateProjectile(GameObject owner, Vector3 position, Vector2 velocity, int damage, float range)
+    {
+        // Create the projectile
+        GameObject projectileObj = Instantiate(projectilePrefab);
+        NecromancerProjectile projectile = projectileObj.gameObject.GetComponent<NecromancerProjectile>();
+
+        // Give the projectile its properties
+        projectile.transform.position = position;
+        projectile.velocity = velocity;
+        projectile.projectileDamage = damage;
+        projectile.projectileRange = range;
+        projectile.initialPosition = position;
+        projectile.owner = owner;
+
+        return projectile;
+    }
+}

@@ -1,0 +1,4 @@
+public interface IConsumable
+{
+    void Activate();
+}

@@ -1,0 +1,4 @@
+public interface IEnragable
+{
+    void Enrage();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IHitable
+{
+    void Hit(int damage, GameObject attacker);
+}

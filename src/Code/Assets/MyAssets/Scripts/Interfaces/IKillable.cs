@@ -1,0 +1,4 @@
+public interface IKillable
+{
+    void Kill(UnityEngine.GameObject killer);
+}

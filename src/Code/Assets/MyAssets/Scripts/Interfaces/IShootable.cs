@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IShootable
+{
+    void Shoot(Vector3 targetPosition);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ISpawner
+{
+    GameObject Spawn(GameObject enemy);
+}

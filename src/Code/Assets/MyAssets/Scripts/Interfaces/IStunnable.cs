@@ -1,0 +1,4 @@
+public interface IStunnable
+{
+    void Stun(float duration);
+}

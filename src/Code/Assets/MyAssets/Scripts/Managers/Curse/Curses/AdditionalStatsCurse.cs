@@ -1,0 +1,8 @@
+public abstract class AdditionalStatsCurse : Curse
+{
+    public int requiredWaveNumber;
+    public string curseText;
+
+    public override string CurseText { get { return curseText; } }
+    public override int RequiredWaveNumber { get { return requiredWaveNumber; } }
+}

@@ -1,0 +1,7 @@
+namespace Character.Enemy.Boss.Wild_Zombie_Hound
+{
+    public interface IWZHNextStep
+    {
+        void NextStep();
+    }
+}

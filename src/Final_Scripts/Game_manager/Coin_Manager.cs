@@ -64,7 +64,7 @@ public class CoinManager : MonoBehaviour
 
     public static void DecreaseCount(int amount)
     {
-        CoinCount += amount;
+        CoinCount -= amount;
 
         if(CoinCount < 0)
         {

@@ -59,7 +59,7 @@ public class Projectile : MonoBehaviour
     }
 
 
-    public static Projectile CreateProjectile(GameObject owner, Vector3 position, Vector2 velocity, int damage, int goThroughCount, float range, float pierceChance, string projectileLayerName)
+    public static Projectile CreateProjectile(GameObject owner, Vector3 position, Vector2 velocity, int damage, int goThroughCount, float range, float pierceChance, string projectileLayerName = "Projectile")
     {
         // Create the projectile
         GameObject projectileObj = Instantiate(projectilePrefab);

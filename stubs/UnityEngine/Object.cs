@@ -63,6 +63,20 @@ namespace UnityEngine
             return null;
         }
 
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var found = new List<T>();
+            foreach (GameObject go in PlayerLoop.AllObjects())
+            {
+                if (!go.activeInHierarchy) continue;
+                foreach (Component c in go.components)
+                {
+                    if (c is T t && !c.destroyed) found.Add(t);
+                }
+            }
+            return found.ToArray();
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -160,8 +174,8 @@ namespace UnityEngine
             if (type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type)) return true;
             if (type.IsArray) return IsSerializableType(type.GetElementType());
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(type.GetGenericArguments()[0]);
-            if (type.IsValueType) return type.Namespace == "UnityEngine" || type.IsSerializable;
-            return type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type) && !type.IsAbstract;
+            if (type.IsValueType) return type.Namespace == "UnityEngine" || type.IsDefined(typeof(SerializableAttribute), false);
+            return type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(type) && !type.IsAbstract;
         }
 
         private static object CopyValue(object value, Type type, Dictionary<Object, Object> map)

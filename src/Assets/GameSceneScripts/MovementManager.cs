@@ -3,7 +3,7 @@ using UnityEngine;
 public class MovementManager : MonoBehaviour
 {
     public MoveBackground moveBackground;
-    public MoveCamera moveCamera;
+    public MoveCameraForCreditsView moveCamera;
     public GameObject trashContainer;
     private bool isMoving = false;
 

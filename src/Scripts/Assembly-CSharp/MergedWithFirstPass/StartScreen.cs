@@ -14,6 +14,7 @@ public class StartingScreenManager : MonoBehaviour
 
     void Awake()
     {
+        GameDifficultiesService.Init();
         this.menuView.SetActive(false);
         this.loadingScreen.SetActive(true);
 

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PanelData
+{
+    public GameObject bandit;
+}

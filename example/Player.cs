@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+    /// <summary>The Unity player's part: the build's scene list, the layer table, the commands a person types.</summary>
+    public class Player
+    {
+        public const int StartScreenScene = 0;
+        public const int GameScene = 1;
+
+        private int _eventsShown;
+
+        public bool Quit => EngineHost.QuitRequested;
+
+        /// <summary>A fresh player: registers the scenes, Resources and layers, then loads scene 0.</summary>
+        public void Boot(int seed = 0)
+        {
+            EngineHost.Reset(seed);
+            PreviousScene.setSceneIndex(-1);
+            Layers.Setup();
+            EngineHost.RegisterScene(StartScreenScene, "StartScreen", StartScreen.Build);
+            EngineHost.RegisterScene(GameScene, "Game", GameScreen.Build);
+            Prefabs.Register();
+            EngineHost.LoadScene(StartScreenScene);
+            EngineHost.Step();
+        }
+
+        /// <summary>Runs one command and returns the screen after it, with the analytics events it sent.</summary>
+        public string Execute(string command)
+        {
+            string[] words = command.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return "";
+            string said;
+            switch (words[0])
+            {
+                case "click":
+                    said = Click(string.Join(" ", words.Skip(1)));
+                    break;
+                case "wait":
+                    EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                    said = "";
+                    break;
+                case "key":
+                    EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                    EngineHost.Step();
+                    said = "";
+                    break;
+                case "pointer":
+                    EngineHost.SetPointer(new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)));
+                    EngineHost.Step();
+                    said = "";
+                    break;
+                case "show":
+                    said = "";
+                    break;
+                default:
+                    return "unknown command: " + words[0];
+            }
+            return said + Screen() + Events();
+        }
+
+        /// <summary>Presses the active, interactable Button of that name, as a tap does.</summary>
+        public string Click(string name)
+        {
+            Button[] buttons = AllButtons().Where(b => b.name == name).ToArray();
+            if (buttons.Length == 0) return "no active button " + name + "\n";
+            Button button = buttons.FirstOrDefault(b => b.interactable);
+            if (button == null) return "button " + name + " is not interactable\n";
+            button.onClick.Invoke();
+            EngineHost.Step();
+            return "";
+        }
+
+        private static IEnumerable<Button> AllButtons() => UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.isActiveAndEnabled);
+
+        public string Screen()
+        {
+            var sb = new StringBuilder();
+            sb.AppendLine("== " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + " (t=" + Time.time.ToString("F1", CultureInfo.InvariantCulture) + "s) ==");
+            foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.isActiveAndEnabled && t.text != ""))
+            {
+                sb.AppendLine("  " + text.name + ": " + text.text.Replace("\n", " / "));
+            }
+            sb.AppendLine("  buttons: " + string.Join(", ", AllButtons().Select(b => b.interactable ? b.name : "(" + b.name + ")")));
+            if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == GameScene) sb.Append(GameScreen.Status());
+            return sb.ToString();
+        }
+
+        private string Events()
+        {
+            var sb = new StringBuilder();
+            foreach (var e in EngineHost.AnalyticsEvents.Skip(_eventsShown))
+            {
+                sb.AppendLine("  event " + e.name + (e.data.Count == 0 ? "" : " " + string.Join(", ", e.data.Select(kv => kv.Key + "=" + kv.Value))));
+            }
+            _eventsShown = EngineHost.AnalyticsEvents.Count;
+            return sb.ToString();
+        }
+    }
+}

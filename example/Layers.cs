@@ -28,6 +28,15 @@ namespace Example
             EngineHost.SetLayer(Cart, "Cart");
             EngineHost.SetLayer(FallingProjectile, "FallingProjectile");
             EngineHost.SetLayer(DeadEnemy, "Dead Enemy");
+
+            // The shots' scripts hit whatever they touch: the bandits' shots meet only the enemies, the falling ones
+            // the enemies and the ground, the undead's shots (Projectile Back) only the carriage.
+            for (int layer = 0; layer < 32; layer++)
+            {
+                Physics2D.IgnoreLayerCollision(Projectile, layer, layer != Enemy);
+                Physics2D.IgnoreLayerCollision(FallingProjectile, layer, layer != Enemy && layer != Ground);
+                Physics2D.IgnoreLayerCollision(ProjectileBack, layer, layer != Cart);
+            }
         }
     }
 }

@@ -27,6 +27,7 @@ namespace Example
             EngineHost.RegisterScene(StartScreenScene, "StartScreen", StartScreen.Build);
             EngineHost.RegisterScene(GameScene, "Game", GameScreen.Build);
             Prefabs.Register();
+            Bosses.Register();
             EngineHost.LoadScene(StartScreenScene);
             EngineHost.Step();
         }

@@ -121,7 +121,7 @@ namespace UnityEngine
             CollectActive(list);
             foreach (GameObject go in list)
             {
-                if (go.awakeDone) continue;
+                if (go.awakeDone || !go.activeInHierarchy) continue;
                 go.awakeDone = true;
                 foreach (Component c in go.components.ToArray()) if (!go.destroyed && go.activeInHierarchy) c.Awaken();
             }

@@ -228,7 +228,8 @@ namespace UnityEngine
             if (!a.destroyed && !b.destroyed && b.gameObject.activeInHierarchy) b.gameObject.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
         }
 
-        /// <summary>Colliders on the mask's layers that a circle moved from origin along direction touches, nearest first.</summary>
+        /// <summary>Colliders on the mask's layers that a circle moved from origin along direction touches, nearest first
+        /// (by the distance moved, then by how far their centre is from the origin).</summary>
         public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = AllLayers)
         {
             Vector2 dir = direction.normalized;
@@ -241,7 +242,7 @@ namespace UnityEngine
                 if (t < 0f) continue;
                 hits.Add(new RaycastHit2D { collider = c, distance = t, point = origin + dir * t });
             }
-            return hits.OrderBy(h => h.distance).ToArray();
+            return hits.OrderBy(h => h.distance).ThenBy(h => Vector2.Distance(origin, h.collider.Center)).ToArray();
         }
 
         public static RaycastHit2D[] LinecastAll(Vector2 start, Vector2 end, int layerMask = AllLayers) =>

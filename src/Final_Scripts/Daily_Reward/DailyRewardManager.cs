@@ -117,6 +117,7 @@ public class DailyRewardManager : MonoBehaviour
     private void FailedToShowRewardedAdReward()
     {
         CoinsRepository.Increase(100);
+        CollectedCoinsCount.UpdateCount();
     }
     
 

@@ -69,6 +69,8 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.owner = this;
             components.Add(c);
+            if (c is Collider2D collider) PlayerLoop.Colliders.Add(collider);
+            if (c is Rigidbody2D body) PlayerLoop.Bodies.Add(body);
             return c;
         }
 
@@ -242,11 +244,13 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool awoken;
         [NonSerialized] internal bool started;
+        [NonSerialized] internal Messages.Loop loop;
 
         internal override void Awaken()
         {
             if (awoken) return;
             awoken = true;
+            loop = Messages.LoopOf(this);
             PlayerLoop.Track(this);
             Messages.Call(this, "Awake", null);
         }
@@ -289,6 +293,29 @@ namespace UnityEngine
     /// <summary>Calls a script's methods by name, private ones too, as Unity's messages do.</summary>
     internal static class Messages
     {
+        /// <summary>A script's per-frame methods, bound once.</summary>
+        internal class Loop
+        {
+            public Action fixedUpdate;
+            public Action update;
+            public Action lateUpdate;
+            public Action onGUI;
+        }
+
+        internal static Loop LoopOf(MonoBehaviour target) => new Loop
+        {
+            fixedUpdate = Bind(target, "FixedUpdate"),
+            update = Bind(target, "Update"),
+            lateUpdate = Bind(target, "LateUpdate"),
+            onGUI = Bind(target, "OnGUI")
+        };
+
+        private static Action Bind(MonoBehaviour target, string name)
+        {
+            MethodInfo m = Find(target.GetType(), name, 0);
+            return m == null || m.ReturnType != typeof(void) ? null : (Action)Delegate.CreateDelegate(typeof(Action), target, m);
+        }
+
         private static readonly Dictionary<(Type, string, int), MethodInfo> Cache = new Dictionary<(Type, string, int), MethodInfo>();
 
         internal static MethodInfo Find(Type type, string name, int parameters)

@@ -8,6 +8,8 @@ namespace UnityEngine
 {
     public class Object
     {
+        private static int _nextId;
+        internal readonly int instanceId = ++_nextId;
         internal bool destroyed;
         private string _name;
 
@@ -31,7 +33,9 @@ namespace UnityEngine
         public static bool operator !=(Object x, Object y) => !(x == y);
 
         public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
-        public override int GetHashCode() => base.GetHashCode();
+        public override int GetHashCode() => instanceId;
+
+        public int GetInstanceID() => instanceId;
         public override string ToString() => _name ?? GetType().Name;
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }

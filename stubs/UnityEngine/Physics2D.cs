@@ -173,54 +173,71 @@ namespace UnityEngine
             gravity = new Vector2(0f, -9.81f);
         }
 
-        private static List<Collider2D> ActiveColliders() => PlayerLoop.AllObjects()
-            .Where(go => go.activeInHierarchy)
-            .SelectMany(go => go.GetComponents<Collider2D>())
-            .Where(c => c.enabled).ToList();
+        private static bool InPlay(Collider2D c) => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy;
 
-        private static bool Overlap(Collider2D a, Collider2D b)
+        /// <summary>A collider as it stands in this step.</summary>
+        private struct Shape
         {
-            if (b is CircleCollider2D cb) return a.DistanceTo(cb.Center) <= cb.WorldRadius;
-            if (a is CircleCollider2D ca) return b.DistanceTo(ca.Center) <= ca.WorldRadius;
-            Vector2 d = a.Center - b.Center, s = a.HalfSize + b.HalfSize;
+            public Collider2D collider;
+            public Rigidbody2D body;
+            public Vector2 center;
+            public Vector2 half;
+            public float radius;
+        }
+
+        private static bool Overlap(Shape a, Shape b)
+        {
+            if (b.radius > 0f) return a.collider.DistanceTo(b.center) <= b.radius;
+            if (a.radius > 0f) return b.collider.DistanceTo(a.center) <= a.radius;
+            Vector2 d = a.center - b.center, s = a.half + b.half;
             return Math.Abs(d.x) <= s.x && Math.Abs(d.y) <= s.y;
         }
 
         /// <summary>Moves the bodies, then sends OnTriggerEnter2D and OnTriggerExit2D for the pairs that begin or end to overlap.</summary>
         internal static void Step(float dt)
         {
-            foreach (GameObject go in PlayerLoop.AllObjects())
+            foreach (Rigidbody2D body in PlayerLoop.Bodies.ToArray())
             {
-                if (!go.activeInHierarchy) continue;
-                go.GetComponent<Rigidbody2D>()?.Step(dt);
+                if (!body.destroyed && body.gameObject.activeInHierarchy) body.Step(dt);
             }
-            List<Collider2D> colliders = ActiveColliders();
-            var now = new HashSet<(Collider2D, Collider2D)>();
-            for (int i = 0; i < colliders.Count; i++)
+            var shapes = new List<Shape>();
+            foreach (Collider2D c in PlayerLoop.Colliders)
             {
-                for (int j = i + 1; j < colliders.Count; j++)
+                if (!InPlay(c)) continue;
+                shapes.Add(new Shape { collider = c, body = c.attachedRigidbody, center = c.Center, half = c.HalfSize, radius = c is CircleCollider2D circle ? circle.WorldRadius : 0f });
+            }
+            shapes.Sort((a, b) => (a.center.x - a.half.x).CompareTo(b.center.x - b.half.x));
+            var now = new HashSet<(Collider2D, Collider2D)>();
+            var order = new List<(Collider2D, Collider2D)>();
+            for (int i = 0; i < shapes.Count; i++)
+            {
+                Shape a = shapes[i];
+                float right = a.center.x + a.half.x;
+                for (int j = i + 1; j < shapes.Count && shapes[j].center.x - shapes[j].half.x <= right; j++)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    if (!a.isTrigger && !b.isTrigger) continue;
-                    Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if (ra == null && rb == null || ra == (object)rb) continue;
-                    if (GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
-                    if (Overlap(a, b)) now.Add((a, b));
+                    Shape b = shapes[j];
+                    if (!a.collider.isTrigger && !b.collider.isTrigger) continue;
+                    if (a.body == null && b.body == null || a.body == (object)b.body) continue;
+                    if (GetIgnoreLayerCollision(a.collider.gameObject.layer, b.collider.gameObject.layer)) continue;
+                    if (Overlap(a, b) && now.Add(Key(a.collider, b.collider))) order.Add((a.collider, b.collider));
                 }
             }
-            foreach (var pair in now)
+            foreach (var pair in order)
             {
-                if (Touching.Contains(pair)) continue;
+                if (Touching.Contains(Key(pair.Item1, pair.Item2))) continue;
                 Send(pair.Item1, pair.Item2, "OnTriggerEnter2D");
             }
-            foreach (var pair in Touching)
+            foreach (var pair in Touching.Where(p => !now.Contains(p)).OrderBy(p => p.Item1.instanceId).ThenBy(p => p.Item2.instanceId).ToArray())
             {
-                if (now.Contains(pair) || pair.Item1.destroyed || pair.Item2.destroyed) continue;
+                if (pair.Item1.destroyed || pair.Item2.destroyed) continue;
                 Send(pair.Item1, pair.Item2, "OnTriggerExit2D");
             }
             Touching.Clear();
             Touching.UnionWith(now);
         }
+
+        private static (Collider2D, Collider2D) Key(Collider2D a, Collider2D b) =>
+            a.instanceId <= b.instanceId ? (a, b) : (b, a);
 
         private static void Send(Collider2D a, Collider2D b, string message)
         {
@@ -235,9 +252,12 @@ namespace UnityEngine
             Vector2 dir = direction.normalized;
             if (float.IsInfinity(distance)) distance = 1e4f;
             var hits = new List<RaycastHit2D>();
-            foreach (Collider2D c in ActiveColliders())
+            foreach (Collider2D c in PlayerLoop.Colliders)
             {
-                if ((layerMask & 1 << c.gameObject.layer) == 0) continue;
+                if ((layerMask & 1 << c.gameObject.layer) == 0 || !InPlay(c)) continue;
+                Vector2 center = c.Center;
+                float along = Mathf.Clamp(Vector2.Dot(center - origin, dir), 0f, distance);
+                if (Vector2.Distance(origin + dir * along, center) > radius + c.HalfSize.magnitude + 1e-3f) continue;
                 float t = FirstTouch(c, origin, dir, distance, radius);
                 if (t < 0f) continue;
                 hits.Add(new RaycastHit2D { collider = c, distance = t, point = origin + dir * t });
@@ -254,6 +274,7 @@ namespace UnityEngine
         {
             float reach = radius + 1e-4f;
             if (c.DistanceTo(origin) <= reach) return 0f;
+            if (distance <= 0f) return -1f;
             float lo = 0f, hi = distance;
             for (int i = 0; i < 60; i++)
             {

@@ -29,18 +29,44 @@ namespace UnityEngine
             public float repeat;
         }
 
-        internal static void Register(GameObject go) { Objects.Add(go); }
+        private static GameObject[] _alive;
+        internal static readonly List<Collider2D> Colliders = new List<Collider2D>();
+        internal static readonly List<Rigidbody2D> Bodies = new List<Rigidbody2D>();
 
-        internal static void Track(MonoBehaviour mb) { Behaviours.Add(mb); }
+        internal static void Register(GameObject go)
+        {
+            Objects.Add(go);
+            Changed();
+        }
 
-        internal static IEnumerable<GameObject> AllObjects() => Objects.Where(go => !go.destroyed && !go.prefab && !IsPrefabPart(go)).ToArray();
+        private static readonly List<MonoBehaviour> Unstarted = new List<MonoBehaviour>();
 
-        private static bool IsPrefabPart(GameObject go) => go.transform.root.gameObject.prefab;
+        internal static void Track(MonoBehaviour mb)
+        {
+            Behaviours.Add(mb);
+            Unstarted.Add(mb);
+        }
+
+        /// <summary>The objects in play has changed: an object came, went or moved under another.</summary>
+        internal static void Changed() { _alive = null; }
+
+        /// <summary>Every object in play (not destroyed, not part of a prefab), kept until the next change.</summary>
+        internal static GameObject[] AllObjects()
+        {
+            if (_alive == null) _alive = Objects.Where(go => !go.destroyed && !IsPrefabPart(go)).ToArray();
+            return _alive;
+        }
+
+        internal static bool IsPrefabPart(GameObject go) => go.transform.root.gameObject.prefab;
 
         internal static void Clear()
         {
             foreach (GameObject go in Objects.ToArray()) go.destroyed = true;
             Objects.Clear();
+            Unstarted.Clear();
+            Colliders.Clear();
+            Bodies.Clear();
+            Changed();
             Behaviours.Clear();
             Invokes.Clear();
             Coroutines.Clear();
@@ -151,6 +177,7 @@ namespace UnityEngine
                     }
                     g.destroyed = true;
                 }
+                Changed();
             }
             else if (obj is Component comp)
             {
@@ -170,33 +197,43 @@ namespace UnityEngine
 
         private static bool Runs(MonoBehaviour mb) => !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy;
 
-        private static void Call(string message)
+        private static void Call(Func<MonoBehaviour, Action> message)
         {
             foreach (MonoBehaviour mb in Behaviours.ToArray())
             {
-                if (Runs(mb) && mb.started) Messages.Call(mb, message, null);
+                Action call = message(mb);
+                if (call == null || !mb.started || !Runs(mb)) continue;
+                try
+                {
+                    call();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
         }
 
         internal static void Frame()
         {
             Time.Advance();
-            Behaviours.RemoveAll(mb => mb.destroyed);
-            foreach (MonoBehaviour mb in Behaviours.ToArray())
+            Unstarted.RemoveAll(mb => mb.destroyed);
+            foreach (MonoBehaviour mb in Unstarted.ToArray())
             {
                 if (!mb.started && Runs(mb))
                 {
                     mb.started = true;
+                    Unstarted.Remove(mb);
                     Messages.Call(mb, "Start", null);
                 }
             }
             if (Time.timeScale > 0f)
             {
-                Call("FixedUpdate");
+                Call(mb => mb.loop.fixedUpdate);
                 Physics2D.Step(Time.deltaTime);
                 ResumeCoroutines(co => co.wait is WaitForFixedUpdate && Time.frameCount > co.yieldFrame);
             }
-            Call("Update");
+            Call(mb => mb.loop.update);
             foreach (Invocation inv in Invokes.ToArray())
             {
                 if (!Invokes.Contains(inv) || inv.time > Time.time) continue;
@@ -211,16 +248,23 @@ namespace UnityEngine
             }
             ResumeCoroutines(co => co.IsDue());
             foreach (Animator animator in Animators.ToArray()) animator.Tick(Time.deltaTime);
-            Call("LateUpdate");
+            Call(mb => mb.loop.lateUpdate);
             Input.ReleaseForGUI();
-            Call("OnGUI");
+            Call(mb => mb.loop.onGUI);
             Event.current = null;
             ResumeCoroutines(co => co.wait is WaitForEndOfFrame);
-            foreach (var d in Destroys.ToArray())
+            if (Destroys.Count > 0)
             {
-                if (d.time > Time.time) continue;
-                Destroys.Remove(d);
-                DestroyNow(d.obj);
+                foreach (var d in Destroys.ToArray())
+                {
+                    if (d.time > Time.time) continue;
+                    Destroys.Remove(d);
+                    DestroyNow(d.obj);
+                }
+                Objects.RemoveAll(go => go.destroyed);
+                Behaviours.RemoveAll(mb => mb.destroyed);
+                Colliders.RemoveAll(c => c.destroyed);
+                Bodies.RemoveAll(b => b.destroyed);
             }
             Input.EndFrame();
             if (pendingScene >= 0)
@@ -242,6 +286,9 @@ namespace UnityEngine
                 if (!go.destroyed && go.transform.parent == null && !go.persistent && !go.prefab) DestroyNow(go);
             }
             Objects.RemoveAll(go => go.destroyed);
+            Behaviours.RemoveAll(mb => mb.destroyed);
+            Colliders.RemoveAll(c => c.destroyed);
+            Bodies.RemoveAll(b => b.destroyed);
             Destroys.RemoveAll(d => d.obj.destroyed);
         }
 

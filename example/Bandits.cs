@@ -70,7 +70,8 @@ namespace Example
                 Cast("Hammer", .8f, At(.4f, "OnHammerAnimationTrigger")));
 
             // 4, the grenadier: launcher and grenades, skills only (their "Grenade" projectile type has no basic attack in Shooter).
-            // Launcher: grenade, napalm, cluster grenade, napalm cluster; grenades: molotov (slot 1), box of grenades (slot 3).
+            // Launcher: grenade, napalm, cluster grenade, napalm cluster; grenades: grenade, molotov, flashbang, box of grenades.
+            // The thrown ones share the launch state: its event casts whichever of them was activated.
             GameObject b4 = Body("Bandit4", container, 1.2f, experience, false);
             Script<Launcher>(b4).defaultWeapon = true;
             Script<Grenade>(b4);
@@ -80,7 +81,9 @@ namespace Example
             Script<LaunchNapalmSkill>(b4).With(s => { s.explosionPlace = place; s.trajectoryPresentation = trajectory; });
             Script<LaunchClusterGrenadeSkill>(b4).With(s => { s.explosionPlace = place; s.trajectoryPresentation = trajectory; });
             Script<LaunchNapalmClusterUltiSkill>(b4).explosionPlace = place;
+            Script<ThrowGrenadeSkill>(b4).With(s => { s.explosionPlace = place; s.trajectoryPresentation = trajectory; });
             Script<ThrowMolotovSkill>(b4).With(s => { s.explosionPlace = place; s.trajectoryPresentation = trajectory; });
+            Script<ThrowFlashbangSkill>(b4).With(s => { s.explosionPlace = place; s.trajectoryPresentation = trajectory; });
             Script<BoxOfGrenadesSkill>(b4).explosionPlace = place;
             Animate(b4,
                 Cast("Launch", .6f, At(.3f, "OnLaunchAnimationTrigger")),

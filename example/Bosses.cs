@@ -21,9 +21,11 @@ namespace Example
 
         public static void Register()
         {
-            // Necromancer: shoots at the carriage from afar; summons skeletons at once and every 15 s, and after each 750 damage
-            // by turns a portal, skeletons, a drain (the carriage's coins fly back to heal him till 1500 damage interrupt it).
-            // The drain plays its Draining loop in its own state while the bool holds: every half second the next event.
+            // Necromancer: rises, shoots at the carriage from afar; summons skeletons at once and every 15 s, and after each 750
+            // damage by turns a portal, skeletons, a drain (shots fly from the carriage to heal him till 1500 damage interrupt it).
+            // He rises once (not again if a trigger comes after his death). The drain plays its Draining loop in its own state
+            // while the bool holds, every half second the next event. His script comes before the drain's: his Start sets his
+            // health for the difficulty before the drain takes it as his full health.
             var drain = new AnimatorState
             {
                 name = "Drain", trigger = "Drain", tag = "Casting", when = a => a.GetBool("Draining"),
@@ -122,7 +124,7 @@ namespace Example
 
             // Armored Skeleton: walks up and drops his shield (on the road, it takes the shots), runs at the carriage with his
             // sword, loses his arm at half health, walks back for the shield and comes again behind it (it lowers as he strikes).
-            // Skeletons come every other 12 s.
+            // Skeletons come 12 s in, and every 24 s.
             GameObject droppedShield = EngineHost.Prefab("Dropped Shield", typeof(Stats), typeof(ArmoredSkeletonShieldDropped), typeof(HitDamage));
             droppedShield.transform.position = new Vector3(3f, -2f);
             droppedShield.AddComponent<Animator>().runtimeAnimatorController = Controller().AddState("Hit", "Hit", "", .2f).AddState("Die", "Die", "", 0f);
@@ -138,7 +140,7 @@ namespace Example
             armoredSkeleton.GetComponent<ArmoredSkeleton>().With(s =>
             {
                 s.DropppedShieldPrefab = droppedShield;
-                s.Shield = Shield(armoredSkeleton, -.8f, true);
+                s.Shield = Shield(armoredSkeleton, -1.1f, true);
                 s.SoundOnAttack = Clip("armored skeleton strikes");
                 s.SoundOnDie = Clip("armored skeleton dies");
             });
@@ -154,7 +156,8 @@ namespace Example
             // 2nd: a shield rises and a wild zombie hound comes, whose lost health heals him; when it falls the shield stands
             // before him and he attacks again; 3rd: he is gone, and appears to run at the carriage, throw a spear (behind his
             // shield) or summon zombies, green skeletons coming along. He comes back to die (a crown falls) when he is gone.
-            // Between his appearances he is gone: the state he returns to (his idle in the first two forms) is tagged Gone.
+            // Between his appearances he is gone: the state he returns to (his idle in the first two forms) is tagged Gone;
+            // he runs (tag Run) from his appearance till he strikes.
             skeletonKingShield = EngineHost.Prefab("Skeleton King Shield", typeof(Stats), typeof(SkeletonKingShield), typeof(HitDamage));
             skeletonKingShield.transform.position = new Vector3(5f, -1.5f);
             skeletonKingShield.AddComponent<Animator>().runtimeAnimatorController = Controller()
@@ -176,7 +179,7 @@ namespace Example
                 typeof(SkeletonKing), typeof(SkeletonKingHitAndShield), typeof(SkeletonKingRunAttack), typeof(SkeletonKingShieldSpawner),
                 typeof(SkeletonKingShooter), typeof(SkeletonKingSimpleAttacks), typeof(SkeletonKingSpawnAttacks), typeof(SkeletonKingSpawnGreen),
                 typeof(SkeletonKingSounds), typeof(EnemyTarget), typeof(GoToTarget), typeof(EnemyAttack), typeof(Shooter));
-            skeletonKing.GetComponent<SkeletonKingHitAndShield>().Shield = Shield(skeletonKing, -.8f, false);
+            skeletonKing.GetComponent<SkeletonKingHitAndShield>().Shield = Shield(skeletonKing, -1.1f, false);
             skeletonKing.GetComponent<SkeletonKingSpawnGreen>().With(g =>
             {
                 g.GreenSkeletonPrefab = Enemies.greenSkeleton;

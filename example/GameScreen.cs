@@ -8,7 +8,7 @@ using static Example.Scenery;
 namespace Example
 {
     /// <summary>Scene 1: the game. The caravan stands at the left, the road runs right, the undead come from the right.</summary>
-    public static class GameScreen
+    public static partial class GameScreen
     {
         public static void Build()
         {
@@ -57,7 +57,7 @@ namespace Example
 
             var spawn = Add<SpawnManager>("SpawnManager");
             spawn.spawnLines = new[] { Line("Spawn Line 1", 10f, -3f), Line("Spawn Line 2", 11f, -3.2f) };
-            spawn.spawnPoints = new[] { Point("Spawn Point 1", 9f, -1.5f), Point("Spawn Point 2", 10f, -2.5f), Point("Spawn Point 3", 7f, -2f) };
+            spawn.spawnPoints = new[] { Point("Spawn Point 1", 4.5f, -1.5f), Point("Spawn Point 2", 6f, -2.5f), Point("Spawn Point 3", 7.5f, -2f) };
             spawn.zombie = Enemies.zombie;
             spawn.skeleton = Enemies.skeleton;
             spawn.archerSkeleton = Enemies.archerSkeleton;
@@ -112,8 +112,6 @@ namespace Example
             waveForm.waveText = Text("New Wave Text", waveForm.transform);
             waveForm.waveManager = waves;
             waveForm.gameObject.SetActive(false);
-            var waveNumber = Text("Wave Number", canvas.transform).gameObject.AddComponent<WaveNumber>();
-            waveNumber.waveManager = waves;
             var bossFight = new GameObject("Boss Fight GUI", typeof(RectTransform)).AddComponent<BossFightGUI>();
             bossFight.transform.SetParent(canvas.transform, false);
             bossFight.bossName = Text("Boss Name", bossFight.transform);
@@ -151,6 +149,7 @@ namespace Example
             consumables.Cons1 = ConsumableButton<ConsumableKillAll>("Kill All", canvas.transform, ConsumablesRepository.KillAllKey);
             consumables.Cons2 = ConsumableButton<ConsumableKillHalf>("Kill Half", canvas.transform, ConsumablesRepository.KillHalfKey);
             consumables.Cons3 = ConsumableButton<ConsumableCoins>("Plus Coins", canvas.transform, ConsumablesRepository.CoinsKey);
+            Encounters(canvas.transform, carriage, background, camera, rewards, curses, consumables);
 
             var normal = game.AddComponent<NormalGameManager>();
             normal.waveManager = waves;
@@ -193,15 +192,8 @@ namespace Example
             gameManager.practiceGameManager = Practice(game, canvas.transform, bandits, spawn);
             gameManager.tutorialGameManager = Tutorial(game, canvas.transform, spawn);
 
-            // Leaving: back to the start screen, which then shows the map.
-            Button("BackToMenu", endGameModal.transform, () => Leave(gameManager, loader, false));
-            Button("BackToMenu", gameOverMenu.transform, () => Leave(gameManager, loader, false));
-        }
-
-        private static void Leave(GameManager gameManager, LoadOnClick loader, bool fromPauseMenu)
-        {
-            gameManager.EndGame(fromPauseMenu);
-            loader.LoadScene(Player.StartScreenScene);
+            // Pausing, and leaving: back to the start screen, which then shows the map.
+            Modes(gameManager, loader, canvas.transform, endGameModal, gameOverMenu);
         }
 
         private static GameObject Line(string name, float x, float y)
@@ -235,58 +227,6 @@ namespace Example
             consumable.CountText = Text(name + " Count", button.transform);
             button.onClick.AddListener(consumable.Use);
             return consumable;
-        }
-
-        private static PracticeGameManager Practice(GameObject game, Transform canvas, GameObject[] bandits, SpawnManager spawn)
-        {
-            var practice = game.AddComponent<PracticeGameManager>();
-            practice.b1Stats = bandits[0].GetComponent<Stats>();
-            practice.b2Stats = bandits[1].GetComponent<Stats>();
-            practice.b3Stats = bandits[2].GetComponent<Stats>();
-            practice.b4Stats = bandits[3].GetComponent<Stats>();
-            practice.b1Exp = bandits[0].GetComponent<BanditExperience>();
-            practice.b2Exp = bandits[1].GetComponent<BanditExperience>();
-            practice.b3Exp = bandits[2].GetComponent<BanditExperience>();
-            practice.b4Exp = bandits[3].GetComponent<BanditExperience>();
-            practice.spawnManager = spawn;
-            practice.practiceModal = Hidden("Practice Modal", canvas);
-            var hide = practice.practiceModal.AddComponent<HideOnClick>();
-            hide.objectToHide = practice.practiceModal;
-            Button("CloseModalAndLevelChars", practice.practiceModal.transform, () =>
-            {
-                practice.CloseModalAndLevelChars();
-                hide.Hide();
-            });
-            practice.practiceModeButtons = Hidden("Practice Mode Buttons", canvas);
-            practice.zombiesButton = Button("ZombiesButtonHandler", practice.practiceModeButtons.transform, practice.ZombiesButtonHandler);
-            practice.skeletonsButton = Button("SkeletonsButtonHandler", practice.practiceModeButtons.transform, practice.SkeletonsButtonHandler);
-            return practice;
-        }
-
-        private static TutorialGameManager Tutorial(GameObject game, Transform canvas, SpawnManager spawn)
-        {
-            var tutorial = game.AddComponent<TutorialGameManager>();
-            tutorial.spawnManager = spawn;
-            tutorial.tutorialModal = Hidden("Tutorial Modal", canvas);
-            tutorial.titleText = Text("Tutorial Title", tutorial.tutorialModal.transform);
-            tutorial.textText = Text("Tutorial Text", tutorial.tutorialModal.transform);
-            tutorial.prevButton = Button("PrevButtonClick", tutorial.tutorialModal.transform, tutorial.PrevButtonClick).gameObject;
-            tutorial.nextButton = Button("NextButtonClick", tutorial.tutorialModal.transform, tutorial.NextButtonClick).gameObject;
-            tutorial.nextButtonText = Text("Next Button Text", tutorial.nextButton.transform);
-            tutorial.exitCenterButton = Button("ExitCenterButton", tutorial.tutorialModal.transform, null).gameObject;
-            tutorial.tutorialDoneModal = Hidden("Tutorial Done Modal", canvas);
-            tutorial.basic1Helper = Hidden("Basic 1 Helper", canvas);
-            tutorial.basic2Helper = Hidden("Basic 2 Helper", canvas);
-            tutorial.basic3Helper = Hidden("Basic 3 Helper", canvas);
-            tutorial.skills1Helper = Hidden("Skills 1 Helper", canvas);
-            tutorial.skills2Helper = Hidden("Skills 2 Helper", canvas);
-            tutorial.skills3Helper = Hidden("Skills 3 Helper", canvas);
-            tutorial.enemies1Helper = Hidden("Enemies 1 Helper", canvas);
-            tutorial.enemies2Helper = Hidden("Enemies 2 Helper", canvas);
-            tutorial.enemies3Helper = Hidden("Enemies 3 Helper", canvas);
-            tutorial.enemies4Helper = Hidden("Enemies 4 Helper", canvas);
-            tutorial.consumables1Helper = Hidden("Consumables 1 Helper", canvas);
-            return tutorial;
         }
 
         /// <summary>The game's state that the screen shows: coins, live enemies, the wave.</summary>

@@ -38,9 +38,9 @@ public class SpawnManager : MonoBehaviour
             case "GreenSkeletonArcher": SpawnGreenSkeletonArcher(); break;
             case "ZombieServant": SpawnZombieServant(); break;
             case "ZombieGiant": SpawnZombieGiant(); break;
-            case "Portal": SpawnAtOneOfLinesAndReturn(portal); break;
-            case "PortalGreenSkeletons": SpawnAtOneOfLinesAndReturn(portalGreenSkeletons); break;
-            case "PortalGreenSkeletonArchers": SpawnAtOneOfLinesAndReturn(portalGreenSkeletonArchers); break;
+            case "Portal": SpawnAtOneOfPointsAndReturn(portal); break;
+            case "PortalGreenSkeletons": SpawnAtOneOfPointsAndReturn(portalGreenSkeletons); break;
+            case "PortalGreenSkeletonArchers": SpawnAtOneOfPointsAndReturn(portalGreenSkeletonArchers); break;
             default: break;
         }
     }

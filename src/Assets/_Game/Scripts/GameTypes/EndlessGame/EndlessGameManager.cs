@@ -38,6 +38,7 @@ public class EndlessGameManager : MonoBehaviour
     {
         CoinManager.IncreaseCount(_startingCoins);
         CoinManager.CheckRewardMultiplier();
+        RandomBossHelper.Init();
         StartCoroutine(StartGameLoop());
         _banditLevelForEndless.Init();
     }

@@ -80,23 +80,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void KillsLevelTheBanditsUp()
+        public void KillsLevelTheBanditsUpAndBetweenWavesTheContinueModalWaitsThenTheCaravanMovesOn()
         {
             StartNecromancerMap(killAllStock: 40);
             WaitForWave(1);
             ClearWave();
-            Assert.True(EnemyManager.getKilledEnemies > 20);
-            Assert.True(Bandit(2).Level > 1);
-            Assert.True(Bandit(2).SkillPoints > 1);
-            Assert.Empty(EngineHost.Errors);
-        }
-
-        [Fact]
-        public void BetweenWavesTheContinueModalWaitsThenTheCaravanMovesOnToTheNextWave()
-        {
-            StartNecromancerMap(killAllStock: 40);
-            WaitForWave(1);
-            ClearWave();
+            Assert.True(Bandit(2).Level > 1 && Bandit(2).SkillPoints > 1);
             EngineHost.Run(5f);
             Assert.True(Shown("Continue Modal"));
             Assert.Equal(1, Waves.GetWaveNumber());

@@ -95,6 +95,7 @@ namespace Game.Tests
             Click("Continue");
             EngineHost.Run(1f);
             Assert.True(ReferenceManager.movementManager.IsMoving);
+            Assert.True(GameObject.Find("Main Camera").transform.position.x < 0f);
             Assert.True(GameObject.Find("Carriage").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsTag("Moving"));
             WaitForWave(2);
             Assert.False(ReferenceManager.movementManager.IsMoving);

@@ -18,6 +18,9 @@ namespace UnityEngine
         private static readonly List<Coroutine> Coroutines = new List<Coroutine>();
         private static readonly List<(Object obj, float time)> Destroys = new List<(Object, float)>();
         internal static readonly List<Animator> Animators = new List<Animator>();
+        internal static readonly List<Collider2D> Colliders = new List<Collider2D>();
+        internal static readonly List<Rigidbody2D> Bodies = new List<Rigidbody2D>();
+        private static readonly List<MonoBehaviour> Unstarted = new List<MonoBehaviour>();
         internal static int pendingScene = -1;
         internal static AsyncOperation pendingOperation;
 
@@ -29,17 +32,7 @@ namespace UnityEngine
             public float repeat;
         }
 
-        private static GameObject[] _alive;
-        internal static readonly List<Collider2D> Colliders = new List<Collider2D>();
-        internal static readonly List<Rigidbody2D> Bodies = new List<Rigidbody2D>();
-
-        internal static void Register(GameObject go)
-        {
-            Objects.Add(go);
-            Changed();
-        }
-
-        private static readonly List<MonoBehaviour> Unstarted = new List<MonoBehaviour>();
+        internal static void Register(GameObject go) { Objects.Add(go); }
 
         internal static void Track(MonoBehaviour mb)
         {
@@ -47,17 +40,8 @@ namespace UnityEngine
             Unstarted.Add(mb);
         }
 
-        /// <summary>The objects in play has changed: an object came, went or moved under another.</summary>
-        internal static void Changed() { _alive = null; }
-
-        /// <summary>Every object in play (not destroyed, not part of a prefab), kept until the next change.</summary>
-        internal static GameObject[] AllObjects()
-        {
-            if (_alive == null) _alive = Objects.Where(go => !go.destroyed && !IsPrefabPart(go)).ToArray();
-            return _alive;
-        }
-
-        internal static bool IsPrefabPart(GameObject go) => go.transform.root.gameObject.prefab;
+        /// <summary>Every object, prefabs too; the callers keep those active in the hierarchy, which a prefab's parts never are.</summary>
+        internal static IReadOnlyList<GameObject> AllObjects() => Objects;
 
         internal static void Clear()
         {
@@ -66,7 +50,6 @@ namespace UnityEngine
             Unstarted.Clear();
             Colliders.Clear();
             Bodies.Clear();
-            Changed();
             Behaviours.Clear();
             Invokes.Clear();
             Coroutines.Clear();
@@ -177,7 +160,6 @@ namespace UnityEngine
                     }
                     g.destroyed = true;
                 }
-                Changed();
             }
             else if (obj is Component comp)
             {
@@ -217,10 +199,9 @@ namespace UnityEngine
         internal static void Frame()
         {
             Time.Advance();
-            Unstarted.RemoveAll(mb => mb.destroyed);
             foreach (MonoBehaviour mb in Unstarted.ToArray())
             {
-                if (!mb.started && Runs(mb))
+                if (Runs(mb))
                 {
                     mb.started = true;
                     Unstarted.Remove(mb);
@@ -261,10 +242,7 @@ namespace UnityEngine
                     Destroys.Remove(d);
                     DestroyNow(d.obj);
                 }
-                Objects.RemoveAll(go => go.destroyed);
-                Behaviours.RemoveAll(mb => mb.destroyed);
-                Colliders.RemoveAll(c => c.destroyed);
-                Bodies.RemoveAll(b => b.destroyed);
+                Prune();
             }
             Input.EndFrame();
             if (pendingScene >= 0)
@@ -285,8 +263,15 @@ namespace UnityEngine
             {
                 if (!go.destroyed && go.transform.parent == null && !go.persistent && !go.prefab) DestroyNow(go);
             }
+            Prune();
+        }
+
+        /// <summary>Forgets what was destroyed.</summary>
+        private static void Prune()
+        {
             Objects.RemoveAll(go => go.destroyed);
             Behaviours.RemoveAll(mb => mb.destroyed);
+            Unstarted.RemoveAll(mb => mb.destroyed);
             Colliders.RemoveAll(c => c.destroyed);
             Bodies.RemoveAll(b => b.destroyed);
             Destroys.RemoveAll(d => d.obj.destroyed);

@@ -65,7 +65,6 @@ namespace UnityEngine
             _parent?.children.Remove(this);
             _parent = parent;
             parent?.children.Add(this);
-            PlayerLoop.Changed();
             if (worldPositionStays) position = world;
             if (!wasActive && gameObject.activeInHierarchy) gameObject.Activate();
         }

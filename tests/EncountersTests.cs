@@ -9,15 +9,11 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>Scene 1's encounters on the road, the consumables in a game and for an ad, and the golden goblins.</summary>
-    public class EncountersTests
+    public class EncountersTests : PlayerTest
     {
-        private readonly Player _player = new Player();
         private readonly HashSet<Stats> _seen = new HashSet<Stats>();
         private readonly HashSet<Stats> _killed = new HashSet<Stats>();
 
-        private static bool Shown(string name) => GameObject.Find(name) != null;
-        private static string TextOf(string name) => GameObject.Find(name).GetComponent<Text>().text;
-        private void Click(params string[] names) { foreach (string n in names) Assert.Equal("", _player.Click(n)); }
         private static RewardManager Rewards => UnityEngine.Object.FindObjectOfType<RewardManager>();
         private static CurseManager Curses => UnityEngine.Object.FindObjectOfType<CurseManager>();
         private static Stats[] Undead => UnityEngine.Object.FindObjectsOfType<Stats>().Where(s => s.gameObject.layer == Layers.Enemy && !s.isDead).ToArray();

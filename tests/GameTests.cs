@@ -7,9 +7,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>A normal game on a boss map, played through scene 1 as the start screen starts it.</summary>
-    public class GameTests
+    public class GameTests : PlayerTest
     {
-        private readonly Player _player = new Player();
 
         /// <summary>A returning player picks the Necromancer map on the start screen; scene 1 runs its first frames.</summary>
         private void StartNecromancerMap(string difficulty = "Easy", int killAllStock = 0)
@@ -26,12 +25,6 @@ namespace Game.Tests
             Assert.Equal(Player.GameScene, SceneManager.GetActiveScene().buildIndex);
         }
 
-        private void Click(params string[] names)
-        {
-            foreach (string name in names) Assert.Equal("", _player.Click(name));
-        }
-
-        private static bool Shown(string name) => GameObject.Find(name) != null;
         private static WaveManager Waves => ReferenceManager.waveManager;
         private static Stats Bandit(int n) => new[] { ReferenceManager.bandit1, ReferenceManager.bandit2, ReferenceManager.bandit3, ReferenceManager.bandit4 }[n - 1].GetComponent<Stats>();
 

@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>Scene 1's modes as the game joins them: endless, practice, the tutorials, pause, and leaving a game.</summary>
-    public class ModesTests
+    public class ModesTests : PlayerTest
     {
         private static readonly string[] Pages =
         {
@@ -19,7 +19,6 @@ namespace Game.Tests
             "Encounters: Movement", "Encounters: Rewards", "Encounters: Curses", "Consumables",
         };
 
-        private readonly Player _player = new Player();
         private readonly HashSet<GameObject> _seen = new HashSet<GameObject>();
 
         /// <summary>A new player accepts the policy and opens the map.</summary>
@@ -39,15 +38,8 @@ namespace Game.Tests
             EngineHost.Step();
         }
 
-        private void Click(params string[] names)
-        {
-            foreach (string name in names) Assert.Equal("", _player.Click(name));
-        }
-
         private void Escape() => _player.Execute("key Escape");
-        private static bool Shown(string name) => GameObject.Find(name) != null;
         private static bool Enabled(string name) => GameObject.Find(name).GetComponent<Button>().interactable;
-        private static string TextOf(string name) => GameObject.Find(name).GetComponent<Text>().text;
         private static Stats[] Bandits => new[] { ReferenceManager.bandit1, ReferenceManager.bandit2, ReferenceManager.bandit3, ReferenceManager.bandit4 }.Select(b => b.GetComponent<Stats>()).ToArray();
         private static Stats[] Enemies => GameObject.FindGameObjectsWithTag("Enemy").Where(e => e.transform.parent == null).Select(e => e.GetComponent<Stats>()).Where(s => s != null && !s.isDead).ToArray();
         private static (string name, Dictionary<string, object> data) LastEvent => EngineHost.AnalyticsEvents.Last();

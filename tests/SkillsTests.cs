@@ -7,9 +7,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The bandits' skills and weapons, played through scene 1's bottom panel as a person does.</summary>
-    public class SkillsTests
+    public class SkillsTests : PlayerTest
     {
-        private readonly Player _player = new Player();
 
         /// <summary>A practice game; levelled: the practice modal's button, which raises each bandit to level 20 with 20 skill points.
         /// With zombies: the 25 rise at x 10-11 by t=15 and walk left; the sniper's five shots are spent by then, and the
@@ -23,11 +22,6 @@ namespace Game.Tests
             if (levelled) Click("CloseModalAndLevelChars");
             if (zombies) Click("ZombiesButtonHandler");
             EngineHost.Run(.5f);
-        }
-
-        private void Click(params string[] names)
-        {
-            foreach (string name in names) Assert.Equal("", _player.Click(name));
         }
 
         /// <summary>Holds the skill's button, drags the pointer to x on the road when given, and lets go.</summary>
@@ -50,7 +44,6 @@ namespace Game.Tests
         private static float Nearest => LiveEnemies.Min(s => s.transform.position.x);
         private static GameObject Bandit(int n) => GameObject.Find("Bandit" + n);
         private static ISkill Skill(int bandit, int slot) => Bandit(bandit).GetComponent<BanditSkills>().GetSkill(slot - 1);
-        private static bool Shown(string name) => GameObject.Find(name) != null;
         private static bool Enabled(string name) => GameObject.Find(name).GetComponent<Button>().interactable;
         private static Image ImageOf(string name) => GameObject.Find(name).GetComponent<Image>();
 

@@ -9,10 +9,9 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The start screen's jobs, played through scene 0 as a person does.</summary>
-    public class StartScreenTests
+    public class StartScreenTests : PlayerTest
     {
         private const float Slide = 8f;
-        private readonly Player _player = new Player();
 
         /// <summary>A returning player (policy accepted) with these coins, at the menu after the slide.</summary>
         private void Menu(int coins = 0)
@@ -31,13 +30,6 @@ namespace Game.Tests
             EngineHost.Run(run);
         }
 
-        private void Click(params string[] names)
-        {
-            foreach (string name in names) Assert.Equal("", _player.Click(name));
-        }
-
-        private static bool Shown(string name) => GameObject.Find(name) != null;
-        private static string TextOf(string name) => GameObject.Find(name).GetComponent<Text>().text;
         private static bool Enabled(string name) => GameObject.Find(name).GetComponent<Button>().interactable;
         private static float CameraX => GameObject.Find("Main Camera").transform.position.x;
         private static int ActiveScene => SceneManager.GetActiveScene().buildIndex;

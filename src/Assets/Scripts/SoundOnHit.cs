@@ -8,7 +8,7 @@ public class SoundOnHit : MonoBehaviour, IHitable
     public AudioClip soundOnHit;
     private AudioSourceSoundsManager soundsManager;
 
-    private void Start()
+    private void Awake()
     {
         if (forBoss)
         {

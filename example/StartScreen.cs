@@ -223,12 +223,12 @@ namespace Example
 
             GameObject tutorials = MapModal("TutorialsModal", map);
             ShowButton("ShowTutorialsModal", map, tutorials);
-            LevelButton("TutorialBasics", tutorials.transform, GameLevelManager.TUTORIAL_BASICS, load);
-            LevelButton("TutorialEnemies", tutorials.transform, GameLevelManager.TUTORIAL_ENEMIES, load);
-            LevelButton("TutorialSkills", tutorials.transform, GameLevelManager.TUTORIAL_SKILLS, load);
-            LevelButton("TutorialEncounters", tutorials.transform, GameLevelManager.TUTORIAL_ENCOUNTERS, load);
-            LevelButton("TutorialConsumables", tutorials.transform, GameLevelManager.TUTORIAL_CONSUMABLES, load);
-            LevelButton("Practice", map, GameLevelManager.PRACTICE_MODE_LEVEL, load);
+            LevelButton("TutorialBasics", tutorials.transform, levels.setTutorialBasics, load);
+            LevelButton("TutorialEnemies", tutorials.transform, levels.setTutorialEnemies, load);
+            LevelButton("TutorialSkills", tutorials.transform, levels.setTutorialSkills, load);
+            LevelButton("TutorialEncounters", tutorials.transform, levels.setTutorialEncounters, load);
+            LevelButton("TutorialConsumables", tutorials.transform, levels.setTutorialConsumables, load);
+            LevelButton("Practice", map, levels.setPracticeMode, load);
 
             GameObject unlocked = MapModal("NewModeUnlockedModal", map);
             NewModeUnlockedModal unlockedModal = unlocked.AddComponent<NewModeUnlockedModal>();
@@ -311,10 +311,10 @@ namespace Example
             return modal;
         }
 
-        /// <summary>A level with no selector script: its persistent calls set the level type and load the game.</summary>
-        private static void LevelButton(string name, Transform parent, string levelType, LoadOnClick load)
+        /// <summary>A level button's two persistent calls: the GameLevelSelector's setter, then LoadOnClick.LoadScene(1).</summary>
+        private static void LevelButton(string name, Transform parent, UnityAction setLevel, LoadOnClick load)
         {
-            Button(name, parent, () => GameLevelManager.setLevelType(levelType)).onClick.AddListener(() => load.LoadScene(1));
+            Button(name, parent, setLevel).onClick.AddListener(() => load.LoadScene(1));
         }
 
         /// <summary>A boss on the map, whose Start animation plays before its level loads.</summary>

@@ -31,4 +31,34 @@ public class GameLevelSelector : MonoBehaviour
     {
         GameLevelManager.setLevelType(GameLevelManager.ENDLESS_MODE_LEVEL);
     }
+
+    public void setTutorialBasics()
+    {
+        GameLevelManager.setLevelType(GameLevelManager.TUTORIAL_BASICS);
+    }
+
+    public void setTutorialEnemies()
+    {
+        GameLevelManager.setLevelType(GameLevelManager.TUTORIAL_ENEMIES);
+    }
+
+    public void setTutorialSkills()
+    {
+        GameLevelManager.setLevelType(GameLevelManager.TUTORIAL_SKILLS);
+    }
+
+    public void setTutorialEncounters()
+    {
+        GameLevelManager.setLevelType(GameLevelManager.TUTORIAL_ENCOUNTERS);
+    }
+
+    public void setTutorialConsumables()
+    {
+        GameLevelManager.setLevelType(GameLevelManager.TUTORIAL_CONSUMABLES);
+    }
+
+    public void setPracticeMode()
+    {
+        GameLevelManager.setLevelType(GameLevelManager.PRACTICE_MODE_LEVEL);
+    }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Character.Bandit;
 using Game;
 using Game.GameTypes.EndlessGame;
 using UnityEngine;
@@ -104,6 +105,9 @@ namespace Example
             refs._bandit2 = bandits[1];
             refs._bandit3 = bandits[2];
             refs._bandit4 = bandits[3];
+            // The upgrades bought on the start screen, which each bandit's Stats take at Start.
+            var upgrades = managers.AddComponent<BanditsUpgradeRepository>();
+            for (int i = 0; i < bandits.Length; i++) bandits[i].AddComponent<UseStatsBanditUpgrades>().With(u => { u.BanditsUpgradeRepository = upgrades; u.Index = i; });
             Bandits.BuildPanel(canvas.transform, bandits);
 
             // The screen: wave form, modals between waves, at the end and at game over.

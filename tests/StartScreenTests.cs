@@ -278,6 +278,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void UpgradesBoughtOnTheStartScreenMakeThatBanditStrongerInTheNextGame()
+        {
+            (int damage, float cooldown) fresh = PracticeAfterBuying();
+            (int damage, float cooldown) upgraded = PracticeAfterBuying("BuyDamage", "BuySkillsPower");
+            Assert.Equal(fresh.damage + 1, upgraded.damage);
+            Assert.True(upgraded.cooldown < fresh.cooldown);
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        /// <summary>Buys these upgrades for bandit 1, starts a practice game and levels his pistol shot: his damage and its cooldown.</summary>
+        private (int damage, float cooldown) PracticeAfterBuying(params string[] upgrades)
+        {
+            Menu(350);
+            Click("ShowCharactersModal", "SelectCharacter0");
+            Click(upgrades);
+            Click("HideCharactersModal", "ShowMap", "Practice", "CloseModalAndLevelChars", "Bandit1Skill1LevelUp");
+            GameObject bandit = GameObject.Find("Bandit1");
+            return (bandit.GetComponent<Stats>().Damage, bandit.GetComponent<BanditSkills>().GetSkill(0).Cooldown);
+        }
+
+        [Fact]
         public void TheDailyRewardIsCollectedOnceADayAndAnAdDoublesIt()
         {
             Menu();

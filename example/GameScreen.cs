@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Character.Bandit;
 using Game;
 using Game.GameTypes.EndlessGame;
@@ -198,6 +199,12 @@ namespace Example
 
             // Pausing, and leaving: back to the start screen, which then shows the map.
             Modes(gameManager, loader, canvas.transform, endGameModal, gameOverMenu);
+
+            // The panels that cover the screen, from the bottom up; the continue modal between waves leaves the bandits' panel free.
+            foreach (string panel in new[] { "Encounter Modal", "Endless Continue Modal", "End Game Modal", "Game Over Menu", "Consumables Menu", "Pause Menu", "Help Screen" })
+            {
+                Cover(canvas.transform.Find(panel).gameObject);
+            }
         }
 
         private static GameObject Line(string name, float x, float y)
@@ -233,12 +240,13 @@ namespace Example
             return consumable;
         }
 
-        /// <summary>The game's state that the screen shows: coins, live enemies, the wave.</summary>
+        /// <summary>The game's state that the screen shows: coins, live enemies, the wave, and each bandit's weapon icon.</summary>
         public static string Status()
         {
             WaveManager waves = ReferenceManager.waveManager;
             string wave = waves == null ? "-" : waves.GetWaveNumber() + (waves.bossWave ? " (boss)" : "");
-            return "  coins: " + CoinManager.getCoinCount + "  enemies: " + EnemyManager.getEnemyCount + "  wave: " + wave + "\n";
+            string weapons = string.Join(", ", Object.FindObjectsOfType<WeaponConnector>().Select(w => w.parentPanel.name.Replace("Panel", "") + " " + w.weaponImage.sprite?.name));
+            return "  coins: " + CoinManager.getCoinCount + "  enemies: " + EnemyManager.getEnemyCount + "  wave: " + wave + "\n  weapons: " + weapons + "\n";
         }
     }
 }

@@ -66,11 +66,13 @@ namespace Example
             return said + Screen() + Events();
         }
 
-        /// <summary>Presses the active, interactable Button of that name, as a tap does.</summary>
+        /// <summary>Presses the active, interactable Button of that name, as a tap does: only one that no panel covers.</summary>
         public string Click(string name)
         {
             Button[] buttons = AllButtons().Where(b => b.name == name).ToArray();
             if (buttons.Length == 0) return "no active button " + name + "\n";
+            buttons = buttons.Intersect(TappableButtons()).ToArray();
+            if (buttons.Length == 0) return "button " + name + " is covered\n";
             Button button = buttons.FirstOrDefault(b => b.interactable);
             if (button == null) return "button " + name + " is not interactable\n";
             button.onClick.Invoke();
@@ -80,6 +82,31 @@ namespace Example
 
         private static IEnumerable<Button> AllButtons() => UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.isActiveAndEnabled);
 
+        /// <summary>The active buttons that a tap reaches: those drawn over the top-most panel that covers the screen.</summary>
+        private static IEnumerable<Button> TappableButtons()
+        {
+            List<Transform> drawn = DrawOrder();
+            int top = drawn.FindLastIndex(CoversTheScreen);
+            return AllButtons().Where(b => drawn.IndexOf(b.transform) > top);
+        }
+
+        /// <summary>The objects as the UI draws them, bottom to top: the scene's roots in order, each before its children.</summary>
+        private static List<Transform> DrawOrder()
+        {
+            var drawn = new List<Transform>();
+            void Draw(Transform t)
+            {
+                drawn.Add(t);
+                foreach (Transform child in t) Draw(child);
+            }
+            foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)) Draw(root);
+            return drawn;
+        }
+
+        /// <summary>An active image stretched over the whole screen: a panel's background, which stops the taps to what is under it.</summary>
+        private static bool CoversTheScreen(Transform t) =>
+            t is RectTransform r && r.anchorMin == Vector2.zero && r.anchorMax == Vector2.one && t.GetComponent<Image>() is Image image && image.isActiveAndEnabled;
+
         public string Screen()
         {
             var sb = new StringBuilder();
@@ -88,7 +115,7 @@ namespace Example
             {
                 sb.AppendLine("  " + text.name + ": " + text.text.Replace("\n", " / "));
             }
-            sb.AppendLine("  buttons: " + string.Join(", ", AllButtons().Select(b => b.interactable ? b.name : "(" + b.name + ")")));
+            sb.AppendLine("  buttons: " + string.Join(", ", TappableButtons().Select(b => b.interactable ? b.name : "(" + b.name + ")")));
             if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == GameScene) sb.Append(GameScreen.Status());
             return sb.ToString();
         }

@@ -55,6 +55,18 @@ namespace Example
             return button;
         }
 
+        /// <summary>Lays a panel out over the whole screen, on top: its background, first under its content, stretches over the
+        /// screen, and the panel (with the objects that hold it) is drawn last. A tap reaches only the top-most UI, so the
+        /// background stops taps to the buttons drawn under the panel. Panels covered later lie on top of those covered before.</summary>
+        public static void Cover(GameObject panel)
+        {
+            RectTransform background = (RectTransform)Image(panel.name + " Background", panel.transform).transform;
+            background.SetAsFirstSibling();
+            background.anchorMin = Vector2.zero;
+            background.anchorMax = Vector2.one;
+            for (Transform t = panel.transform; t != null; t = t.parent) t.SetAsLastSibling();
+        }
+
         public static Slider Slider(string name, Transform parent)
         {
             Slider slider = new GameObject(name, typeof(RectTransform)).AddComponent<Slider>();

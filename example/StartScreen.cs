@@ -250,6 +250,13 @@ namespace Example
             manager.menuView = menuView;
             manager.PolicyAccept = policy;
 
+            // The full-screen modals, from the bottom up, and the map's blocker while a boss's start animation plays.
+            Cover(dailyModal);
+            Cover(shopModal);
+            Cover(charactersModal);
+            Cover(policy.PolicyModal);
+            Cover(normal.ClicksBlockingObject);
+
             // The scenery behind the menu: a cart on its way, a goblin stealing its coins, a bandit shooting,
             // the Zombie Lord walking in, and candles.
             Transform scenery = Obj("Scenery").transform;

@@ -112,6 +112,7 @@ namespace Game.Tests
             Click("AcceptButtonClick");
             Assert.Equal("Bandit3: +20% pierce chance in the next fight", TextOf("Encounter Reward"));
             Assert.Equal("The undead are faster in the next fight", TextOf("Encounter Curse"));
+            Click("LeaveButtonClick");
             Stats bandit3 = ReferenceManager.bandit3.GetComponent<Stats>();
             Assert.Equal(.2f, bandit3.BoostPierceChance, 3);
             RunUntil(() => Undead.Length > 0, 8f);
@@ -134,6 +135,7 @@ namespace Game.Tests
             Click("AcceptButtonClick");
             Assert.Equal("A gem: Air Strike is enhanced till the end of the level", TextOf("Encounter Reward"));
             Assert.Equal("The undead are tougher till the end of the level", TextOf("Encounter Curse"));
+            Click("LeaveButtonClick");
             Assert.True(ReferenceManager.bandit2.GetComponent<AirStrikeSkill>().IsEnhanced);
             Assert.Equal(3, Rewards.enhancedSkillRewards.Count);
             Assert.Single(Curses.additionalStatsCurses);

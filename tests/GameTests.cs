@@ -35,11 +35,13 @@ namespace Game.Tests
             Assert.Equal(number, Waves.GetWaveNumber());
         }
 
-        /// <summary>Runs until the wave's enemies are all spawned and gone, using the kill-all consumable as a player would.</summary>
+        /// <summary>Runs until the wave's enemies are all spawned and gone, using the kill-all consumable as a player would
+        /// (who first leaves a crypt met on the way).</summary>
         private void ClearWave()
         {
             for (int i = 0; i < 120 && !(Waves.IsAllEnemiesSpawned() && EnemyManager.getEnemyCount <= 0); i++)
             {
+                if (Shown("LeaveButtonClick")) Click("LeaveButtonClick");
                 Click("Consumables");
                 _player.Click("Kill All");
                 Click("CloseConsumablesMenu");
@@ -57,7 +59,7 @@ namespace Game.Tests
             WaitForWave(1);
             Assert.Equal("Wave: 1", GameObject.Find("New Wave Text").GetComponent<UnityEngine.UI.Text>().text);
 
-            EngineHost.Run(20f);
+            EngineHost.Run(10f);
             Assert.True(EnemyManager.getEnemyCount > 0);
             Assert.True(EnemyManager.getKilledEnemies > 0);
             Assert.True(Bandit(1).Experience > 0 && Bandit(4).Experience > 0);
@@ -139,6 +141,7 @@ namespace Game.Tests
             for (int i = 0; i < 60 && CoinManager.getCoinCount > 0; i++) EngineHost.Run(2f);
             EngineHost.Run(.5f);
             Assert.True(Shown("Game Over Menu"));
+            Assert.Equal("button Bandit1Skill1LevelUp is covered\n", _player.Click("Bandit1Skill1LevelUp"));
             Assert.Equal(50, PlayerPrefs.GetInt("coins"));
             Assert.Empty(EngineHost.Errors);
         }

@@ -77,6 +77,7 @@ namespace Game.Tests
             {
                 EngineHost.Run(.5f);
                 Volley();
+                if (Shown("LeaveButtonClick")) Click("LeaveButtonClick");
                 if (Shown("Continue")) Click("Continue");
                 if (boss == null && waves.bossWave) Assert.Equal(5, waves.GetWaveNumber());
                 boss = boss ?? Enemies.FirstOrDefault(e => e.Boss);

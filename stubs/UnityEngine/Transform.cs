@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Transform (world and local position, parent and children, scale, rotation).
+// Stand-in for the Unity engine: Transform (world and local position, parent and children in sibling order, scale, rotation)
+// and RectTransform (anchors).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -71,6 +72,19 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
 
+        /// <summary>Moves this transform first among its parent's children (drawn first, under its siblings).</summary>
+        public void SetAsFirstSibling() { MoveSibling(0); }
+
+        /// <summary>Moves this transform last among its parent's children (drawn last, over its siblings).</summary>
+        public void SetAsLastSibling() { MoveSibling(_parent == null ? 0 : _parent.children.Count - 1); }
+
+        private void MoveSibling(int index)
+        {
+            if (_parent == null) return;
+            _parent.children.Remove(this);
+            _parent.children.Insert(index, this);
+        }
+
         public Transform Find(string name)
         {
             foreach (Transform child in children)
@@ -91,5 +105,7 @@ namespace UnityEngine
     {
         public Vector2 anchoredPosition { get => localPosition; set => localPosition = value; }
         public Vector2 sizeDelta { get; set; }
+        public Vector2 anchorMin { get; set; } = new Vector2(.5f, .5f);
+        public Vector2 anchorMax { get; set; } = new Vector2(.5f, .5f);
     }
 }

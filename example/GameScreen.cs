@@ -245,7 +245,7 @@ namespace Example
         {
             WaveManager waves = ReferenceManager.waveManager;
             string wave = waves == null ? "-" : waves.GetWaveNumber() + (waves.bossWave ? " (boss)" : "");
-            string weapons = string.Join(", ", Object.FindObjectsOfType<WeaponConnector>().Select(w => w.parentPanel.name.Replace("Panel", "") + " " + w.weaponImage.sprite?.name));
+            string weapons = string.Join(", ", Object.FindObjectsOfType<WeaponConnector>().Select(w => w.parentPanel.data.bandit.name + " " + w.weaponImage.sprite?.name));
             return "  coins: " + CoinManager.getCoinCount + "  enemies: " + EnemyManager.getEnemyCount + "  wave: " + wave + "\n  weapons: " + weapons + "\n";
         }
     }

@@ -86,8 +86,8 @@ namespace Example
         private static IEnumerable<Button> TappableButtons()
         {
             List<Transform> drawn = DrawOrder();
-            int top = drawn.FindLastIndex(CoversTheScreen);
-            return AllButtons().Where(b => drawn.IndexOf(b.transform) > top);
+            var overTheTop = new HashSet<Transform>(drawn.Skip(drawn.FindLastIndex(CoversTheScreen) + 1));
+            return AllButtons().Where(b => overTheTop.Contains(b.transform));
         }
 
         /// <summary>The objects as the UI draws them, bottom to top: the scene's roots in order, each before its children.</summary>

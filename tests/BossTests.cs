@@ -103,6 +103,14 @@ namespace Game.Tests
             Assert.Equal(_boss.Health, Gui.bossHealthBar.value);
         }
 
+        private static bool Bloody(GameObject enemy) => enemy.name == "Bloody Zombie Servant(Clone)";
+
+        /// <summary>The wild zombie hound's 2000 damage that brings a bloody servant, while none is out and it isn't eating.</summary>
+        private void SummonABloodyServant()
+        {
+            if (GameObject.Find("Bloody Zombie Servant(Clone)") == null && !_boss.isStunned) Shoot(_boss.gameObject, 2000);
+        }
+
         /// <summary>Shoots the boss till it pays its coins.</summary>
         private void Kill(int coins)
         {
@@ -115,6 +123,7 @@ namespace Game.Tests
         {
             Until(() => EndGameModal.activeSelf);
             Assert.Equal(0, EnemyManager.getEnemyCount);
+            Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Stats>(), s => s.CompareTag("Enemy") && !s.isDead);
             Assert.Equal(GameProgressRepository.NewUnlocked, PlayerPrefs.GetInt(nextMap));
             Assert.Empty(EngineHost.Errors);
         }
@@ -163,6 +172,11 @@ namespace Game.Tests
             Until(() => _seen.Contains("Zombie Lord Lamp(Clone)") && _seen.Contains("Zombie Servant(Clone)"));
             Until(() => _boss.isStunned, () => Shoot(boss, 1000));
 
+            // The lamp shot out goes dark, and is counted out once, though he still eats it.
+            Stats lamp = GameObject.Find("Zombie Lord Lamp(Clone)").GetComponent<Stats>();
+            Until(() => !lamp.isDead);
+            Shoot(lamp.gameObject, lamp.Health + 1);
+
             // Beaten, he pays nothing and goes to eat the lamp: 3, with full health again, summoning for his health.
             Until(() => lord.Stage == 3, () => Shoot(boss, 1000));
             Assert.Empty(_payments);
@@ -184,14 +198,9 @@ namespace Game.Tests
             Until(() => _seen.Contains("Skeleton Hound(Clone)") && boss.GetComponent<EnemyTarget>().isReached);
 
             // Each 2000 damage a bloody servant comes, which it eats for its health; then it attacks or howls (twice in a row at most).
-            Func<GameObject, bool> bloody = g => g.name == "Bloody Zombie Servant(Clone)";
-            Action summon = () =>
-            {
-                if (GameObject.Find("Bloody Zombie Servant(Clone)") == null && !_boss.isStunned) Shoot(boss, 2000);
-            };
-            Until(() => _seen.Contains("Bloody Zombie Servant(Clone)"), summon, bloody);
-            Until(() => _heals.Any(h => h > 500), spare: bloody);
-            Until(() => Gui.interruptBarContainer.activeSelf, summon, bloody);
+            Until(() => _seen.Contains("Bloody Zombie Servant(Clone)"), SummonABloodyServant, Bloody);
+            Until(() => _heals.Any(h => h > 500), spare: Bloody);
+            Until(() => Gui.interruptBarContainer.activeSelf, SummonABloodyServant, Bloody);
 
             // Howling it can't be hit: hounds linked to it come, and a third of what they take hurts it till the howl breaks.
             Assert.False(_boss.isTargetable);
@@ -209,6 +218,23 @@ namespace Game.Tests
             Fight(2f);
             Assert.False(EndGameModal.activeSelf);
             Assert.True(boss.transform.position.x > 0f);
+            AssertTheGameEnds(GameProgressRepository.ArmoredSkeletonKey);
+        }
+
+        [Fact]
+        public void TheWildZombieHoundBeatenThroughItsLinkedHoundsWhileHowlingRunsAwayOutOfReach()
+        {
+            StartBossWave(GameLevelManager.WILD_ZOMBIE_HOUND_LEVEL, w => w.StartWildZombieHoundWave());
+            Until(() => Gui.interruptBarContainer.activeSelf, SummonABloodyServant, Bloody);
+
+            // What the linked hounds take beats it while it howls: it pays, the howl breaks, and it leaves untargetable.
+            Until(() => _payments.Contains(1250), () =>
+            {
+                foreach (var linked in UnityEngine.Object.FindObjectsOfType<Character.Enemy.Boss.Wild_Zombie_Hound.LinkEnemyToBoss>()) Shoot(linked.gameObject, 4 * _boss.Health + 4);
+            });
+            Fight(2f);
+            Assert.False(Gui.interruptBarContainer.activeSelf);
+            Assert.False(_boss.isTargetable);
             AssertTheGameEnds(GameProgressRepository.ArmoredSkeletonKey);
         }
 

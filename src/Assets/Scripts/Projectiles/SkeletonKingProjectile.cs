@@ -16,6 +16,7 @@ public class SkeletonKingProjectile : MonoBehaviour
 
     private Animator _anim;
     private Rigidbody2D _rigidbody;
+    private bool _hit;
 
     private bool rangeExceeded
     {
@@ -46,6 +47,8 @@ public class SkeletonKingProjectile : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D col)
     {
+        if (_hit) return;
+        _hit = true;
         _rigidbody.velocity = new Vector2(0f, 0f);
         ActivateAction.Hit(col.gameObject, projectileDamage, owner); // Activate other scripts on target
         _anim.SetTrigger(_hitAnimationTrigger);

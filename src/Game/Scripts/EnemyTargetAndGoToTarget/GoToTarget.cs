@@ -87,6 +87,7 @@ public class GoToTarget : MonoBehaviour
     {
         if (!enemyTarget.exists)
         {
+            currentEnemyReached = true;
             Stop();
             return;
         }

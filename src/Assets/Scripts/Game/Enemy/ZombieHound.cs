@@ -76,6 +76,7 @@ public class ZombieHound : MonoBehaviour, IAttackable, IHitable, IKillable
         _damageTaken += damage;
         if (_damageTaken >= _damageUntilGetBack && !_goingBack)
         {
+            _damageTaken = 0;
             StartCoroutine(GetBack());
         }
     }

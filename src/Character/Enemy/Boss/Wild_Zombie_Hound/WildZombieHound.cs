@@ -164,6 +164,7 @@ namespace Character.Enemy.Boss.Wild_Zombie_Hound
         {
             _stats.isTargetable = false;
             yield return _wildZombieHoundHowl.StartAttack();
+            if (_isDead) yield break;
             if (!_stats.isDead)
             {
                 _anim.SetTrigger(_resetAnimationTrigger);    

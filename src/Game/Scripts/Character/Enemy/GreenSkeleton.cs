@@ -63,6 +63,7 @@ public class GreenSkeleton : MonoBehaviour, IAttackable, IKillable
     public void Kill(GameObject killer)
     {
         if (_deadAlready) return;
+        _deadAlready = true;
 
         _anim.SetTrigger(_dieTrigger);
         Dead();

@@ -75,6 +75,7 @@ public class GreenSkeletonArcher : MonoBehaviour, IKillable, IShootable
     public void Kill(GameObject killer)
     {
         if (_deadAlready) return;
+        _deadAlready = true;
 
         _anim.SetTrigger(_dieTrigger);
         Dead();

@@ -30,7 +30,7 @@ public class SearchTarget : MonoBehaviour {
 
         if (hits.Length == 0)
         {
-            lineTarget = new Vector2(-range, transform.position.y);
+            lineTarget = new Vector2(transform.position.x - 100, transform.position.y);
             hits = Physics2D.LinecastAll(transform.position, lineTarget, layerMask);
         }
 

@@ -51,7 +51,7 @@ namespace Character.Enemy.Boss.Armored_Skeleton
             while (_active)
             {
                 yield return new WaitForSeconds(_timeInterval);
-                Activate();
+                if (_active) Activate();
                 yield return new WaitForSeconds(_timeInterval);
             }
         }

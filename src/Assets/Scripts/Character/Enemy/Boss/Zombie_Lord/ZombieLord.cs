@@ -102,6 +102,7 @@ public class ZombieLord : MonoBehaviour, IKillable
 		if (this.stage != 3) { return; }
 
 		this.anim.SetTrigger(this.dieTrigger);
+		this.CancelInvoke("SpawnZombie");
 
 		EnemyManager.DecreaseCount();
 		Destroy(gameObject, UnityEngine.Random.Range(5.0f, 8.0f));

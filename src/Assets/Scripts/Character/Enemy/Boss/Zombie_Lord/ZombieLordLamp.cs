@@ -60,12 +60,14 @@ public class ZombieLordLamp : MonoBehaviour, IKillable
 	}
 
 	public void Consume() {
-		EnemyManager.DecreaseCount();
+		if (stats.isTargetable) {
+			EnemyManager.DecreaseCount();
+		}
 		Destroy(gameObject);
 	}
 
 	public void Kill(GameObject killer) {
-		stats.isDead = false;
+		stats.isDead = true;
 		stats.isTargetable = false;
 		this.anim.SetBool(activeAnimationBoolean, false);
 		EnemyManager.DecreaseCount();

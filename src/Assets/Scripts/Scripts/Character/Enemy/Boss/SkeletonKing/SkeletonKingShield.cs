@@ -57,6 +57,7 @@ namespace Character.Enemy.Boss.Skeleton_King
         {
             _anim.SetTrigger(_toSencondTrigger);
             _stats.isTargetable = true;
+            _activeForm = true;
             Shield.SetActive(true);
         }
 

@@ -15,11 +15,11 @@ namespace Character.Enemy.Boss.Wild_Zombie_Hound
 				this.Invoke("DoDamage", 1.0f);
 			}
 
-			this._damageBuffer += damage / DamageReduction;
+			this._damageBuffer += damage;
 		}
 
 		private void DoDamage() {
-			ActivateAction.Hit(gameObject, this._damageBuffer, this._attacker);
+			ActivateAction.Hit(gameObject, this._damageBuffer / DamageReduction, this._attacker);
 			this._damageBuffer = 0;
 		}
 	}

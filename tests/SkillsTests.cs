@@ -104,6 +104,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABanditLevelsUpOnReachingEachThresholdAndByEveryLevelThatOneGainCrosses()
+        {
+            Practice(levelled: false, zombies: false);
+            Stats stats = Bandit(2).GetComponent<Stats>();
+            // On easy experience counts twice: 25 shared bring each bandit to 50, the threshold of level 2.
+            ReferenceManager.experienceManager.ShareExperience(25);
+            Assert.Equal((2, 2), (stats.Level, stats.SkillPoints));
+            // 50 more for a kill make 150: past the thresholds of levels 3 (100) and 4 (150) at once.
+            ReferenceManager.experienceManager.GiveExperience(Bandit(2), 50);
+            Assert.Equal((4, 4), (stats.Level, stats.SkillPoints));
+            Assert.Empty(EngineHost.Errors);
+        }
+
+        [Fact]
         public void ASkillPointFromTheBanditsLevelUpLevelsASkillUpAndLightsItsGem()
         {
             Practice(levelled: false);

@@ -149,7 +149,7 @@ public class SkillConnector : MonoBehaviour
     private void OnWeaponChanged()
     {
         ISkill newSkill = skills.GetSkill(skillIndex);
-        if(skill.Equals(newSkill))
+        if(newSkill.Equals(skill))
         {
             return;
         }

@@ -114,6 +114,7 @@ public class PierceBowShotSkill : MonoBehaviour, IEquatable<ISkill>, ISkill
         pierceArrowPositionHelper.Deactivate();
 
         var travelledRange = Vector2.Distance(transform.position, pierceArrowPositionHelper.transform.position);
+        maxRange = initialRange + positionHelperRange;
         var damage = (int)Math.Round(maxDamage * Math.Min(travelledRange / maxRange, 1));
 
         animationQueue.ForceTrigger(pierceShotShootTrigger);

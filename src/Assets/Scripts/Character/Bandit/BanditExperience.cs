@@ -27,7 +27,7 @@ public class BanditExperience : MonoBehaviour {
 
 	private bool newLevelReached {
 		get {
-			return stats.Experience > stats.ExperienceForNextLevel;
+			return stats.Experience >= stats.ExperienceForNextLevel;
 		}
 	}
 	
@@ -69,7 +69,7 @@ public class BanditExperience : MonoBehaviour {
 			stats.CurrentLevelExperience = stats.ExperienceForNextLevel;
 			return;
 		}
-		stats.CurrentLevelExperience = 0;
+		stats.CurrentLevelExperience = stats.Experience - expTillLevel[stats.Level];
 		stats.ExperienceForNextLevel = expTillLevel[stats.Level + 1];
 	}
 
@@ -84,7 +84,7 @@ public class BanditExperience : MonoBehaviour {
 
 		stats.Experience += exp;
 		stats.CurrentLevelExperience += exp;
-		if (newLevelReached) {
+		while (newLevelReached && !maxLevelReached) {
 			LevelUp();
 		}
 		if (OnCharacterExperienceGain != null && !updating) {

@@ -9,7 +9,7 @@ public class ThrowSimulation : MonoBehaviour
     public float gravityMultiplyer = 1.5f;
     private float gravity = 9.8f;
 
-    void Start ()
+    void Awake ()
     {
     	gravity *= gravityMultiplyer;
     }

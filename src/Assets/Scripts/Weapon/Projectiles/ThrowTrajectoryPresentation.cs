@@ -60,6 +60,7 @@ public class ThrowTrajectoryPresentation : MonoBehaviour {
 		
 		firingAngle = angle;
         gravityMultiplyer = gMultiplyer;
+        gravity = 9.8f * gravityMultiplyer;
         startPosition = startingPosition;
         targetToFallow = target;
         

@@ -44,16 +44,19 @@ namespace Example
                     said = Click(string.Join(" ", words.Skip(1)));
                     break;
                 case "wait":
-                    EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+                    if (!TryNumber(words, 1, out float seconds)) return "usage: wait SECONDS";
+                    EngineHost.Run(seconds);
                     said = "";
                     break;
                 case "key":
-                    EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                    if (words.Length < 2 || !Enum.TryParse(words[1], true, out KeyCode key)) return "usage: key NAME";
+                    EngineHost.PressKey(key);
                     EngineHost.Step();
                     said = "";
                     break;
                 case "pointer":
-                    EngineHost.SetPointer(new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)));
+                    if (!TryNumber(words, 1, out float x) || !TryNumber(words, 2, out float y)) return "usage: pointer X Y";
+                    EngineHost.SetPointer(new Vector3(x, y));
                     EngineHost.Step();
                     said = "";
                     break;
@@ -64,6 +67,13 @@ namespace Example
                     return "unknown command: " + words[0];
             }
             return said + Screen() + Events();
+        }
+
+        /// <summary>The command's word at that index read as a number, when it is one.</summary>
+        private static bool TryNumber(string[] words, int index, out float value)
+        {
+            value = 0f;
+            return index < words.Length && float.TryParse(words[index], NumberStyles.Float, CultureInfo.InvariantCulture, out value);
         }
 
         /// <summary>Presses the active, interactable Button of that name, as a tap does: only one that no panel covers.</summary>

@@ -42,9 +42,11 @@ namespace Game.Tests
             foreach (var step in order)
             {
                 step.defeat(manager);
+                Assert.Equal(step.next, manager.GetNewUnlocked());
                 manager = LoadProgress(out repository);
                 Assert.Equal(step.next, manager.GetNewUnlocked());
                 manager.MakeUnlocked(step.next);
+                Assert.Equal(GameProgressManager.NoneNewUnlocked, manager.GetNewUnlocked());
                 manager = LoadProgress(out repository);
                 Assert.Equal(GameProgressRepository.Unlocked, PlayerPrefs.GetInt(step.next));
             }

@@ -59,9 +59,7 @@ public class DailyRewardRepository : MonoBehaviour
 
     int DaysPassedSinceLastReward()
     {
-        int a = _lastRewardCollected.DayOfYear;
-        int b = DateTime.Now.DayOfYear;
-        return b-a+(a>b ? 365 : 0);
+        return (DateTime.Now.Date - _lastRewardCollected.Date).Days;
     }
 
     

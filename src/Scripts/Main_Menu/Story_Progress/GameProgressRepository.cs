@@ -52,11 +52,13 @@ namespace Game
         public void MakeNewUnlocked(string key)
         {
             PlayerPrefs.SetInt(key, GameProgressRepository.NewUnlocked);
+            InitializeGameProgress();
         }
 
         public void MakeUnlocked(string key)
         {
             PlayerPrefs.SetInt(key, GameProgressRepository.Unlocked);
+            InitializeGameProgress();
         }
     }
 }

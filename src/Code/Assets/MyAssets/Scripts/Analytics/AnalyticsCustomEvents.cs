@@ -46,7 +46,7 @@ public class AnalyticsCustomEvents : MonoBehaviour
         var eventName = "gameOver";
         var eventParameters = new Dictionary<string, object>();
         eventParameters.Add("coins", CoinManager.getCoinCount);
-        eventParameters.Add("duration", GameDurationCounter.Duration().Minutes);
+        eventParameters.Add("duration", (int)GameDurationCounter.Duration().TotalMinutes);
         eventParameters.Add("bossWave", waveManager.bossWave);
         eventParameters.Add("waveNumber", waveManager.GetWaveNumber());
         eventParameters.Add("fromPauseMenu", fromPauseMenu);
@@ -59,7 +59,7 @@ public class AnalyticsCustomEvents : MonoBehaviour
     {
         var eventName = "endTutorial";
         Dictionary<string, object> eventParameters = new Dictionary<string, object>();
-        eventParameters.Add("duration", GameDurationCounter.Duration().Minutes);
+        eventParameters.Add("duration", (int)GameDurationCounter.Duration().TotalMinutes);
         eventParameters.Add("startedAtStep", TutorialGameManager.StartedAtStep);
         eventParameters.Add("reachedStep", TutorialGameManager.ReachedStep);
         eventParameters.Add("completed", TutorialGameManager.Completed);
@@ -71,7 +71,7 @@ public class AnalyticsCustomEvents : MonoBehaviour
     {
         var eventName = "endPracticeMode";
         Dictionary<string, object> eventParameters = new Dictionary<string, object>();
-        eventParameters.Add("duration", GameDurationCounter.Duration().Minutes);
+        eventParameters.Add("duration", (int)GameDurationCounter.Duration().TotalMinutes);
         eventParameters.Add("enemiesKilled", EnemyManager.getTotalKilledEnemies);
 
         Analytics.CustomEvent(eventName, eventParameters);

@@ -13,7 +13,7 @@ public class CoinsReward : Reward
 
     public override void Activate()
     {
-        int amount = Random.Range(minAmount, maxAmount);
+        int amount = Random.Range(minAmount, maxAmount + 1);
         _rewardText = rewardText.Replace("{:value}", amount.ToString());
         CoinManager.IncreaseCount(amount);
     }

@@ -36,7 +36,6 @@ namespace Character.Enemy.Boss.Wild_Zombie_Hound
             _stats = GetComponent<Stats>();
             _stats.EnsureHealthMultiplier();
             _anim = GetComponent<Animator>();
-            GetComponent<EnemyTarget>();
             _stats.Health = 10000;
             _stats.Speed = 350;
             _stats.Damage = 1;

@@ -84,10 +84,10 @@ public class AirStrikeSkill : MonoBehaviour, ISkill  {
 
     public void OnAirStrikeAnimationTrigger() {
         audioSource.PlayOneShot(heliSound);
-        StartCoroutine(onCoroutine(0.025f));   
+        StartCoroutine(FireAirStrikeShots(0.025f));   
     }
     
-    IEnumerator onCoroutine(float fireRate)
+    IEnumerator FireAirStrikeShots(float fireRate)
     {
         Vector3[] points = airStrikeHitArea.GetHitPoints(airStrikeShots);
         int pointNr = 0;

@@ -37,8 +37,8 @@ public class BanditAttack : MonoBehaviour {
 		enemies = Physics2D.CircleCastAll(transform.position, range, Vector2.left, 0, 1 << LayerMask.NameToLayer("Enemy"));
 
 		foreach(RaycastHit2D enemy in enemies) {
-			Stats stats = enemy.transform.gameObject.GetComponent<Stats>();
-			if (!stats.isDead && stats.isTargetable) {
+			Stats enemyStats = enemy.transform.gameObject.GetComponent<Stats>();
+			if (!enemyStats.isDead && enemyStats.isTargetable) {
 				return enemy.transform.gameObject;
 			}
 		}

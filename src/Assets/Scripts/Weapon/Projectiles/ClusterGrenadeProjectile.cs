@@ -36,7 +36,7 @@ public class ClusterGrenadeProjectile : MonoBehaviour, IExplodable
 	
 	public static ClusterGrenadeProjectile CreateGrenade(GameObject owner, Vector3 position, Vector3 targetPosition, int damage, int additionalGrenades)
 	{
-		GameObject go = (GameObject)Instantiate(launchedGrenadePrefab);
+		GameObject go = Instantiate(launchedGrenadePrefab);
 		ClusterGrenadeProjectile grenade = go.gameObject.GetComponent<ClusterGrenadeProjectile>();
 		
 		grenade.transform.position = position;

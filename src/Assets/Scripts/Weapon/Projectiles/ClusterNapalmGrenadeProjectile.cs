@@ -40,7 +40,7 @@ public class ClusterNapalmGrenadeProjectile : MonoBehaviour, IExplodable
 	
 	public static ClusterNapalmGrenadeProjectile CreateObject(GameObject owner, Vector3 position, Vector3 targetPosition, int damage, int additionalGrenades, int fireDamage, float fireDuration)
 	{
-		GameObject go = (GameObject)Instantiate(launchedGrenadePrefab);
+		GameObject go = Instantiate(launchedGrenadePrefab);
 		ClusterNapalmGrenadeProjectile grenade = go.gameObject.GetComponent<ClusterNapalmGrenadeProjectile>();
 		
 		grenade.transform.position = position;

@@ -31,7 +31,7 @@ public class FlashbangProjectile : MonoBehaviour, IExplodable
 	
 	public static FlashbangProjectile CreateObject(GameObject owner, Vector3 position, Vector3 targetPosition, int damage, float duration)
 	{
-		GameObject go = (GameObject)Instantiate(flashbangPrefab);
+		GameObject go = Instantiate(flashbangPrefab);
 		FlashbangProjectile obj = go.gameObject.GetComponent<FlashbangProjectile>();
 		
 		obj.transform.position = position;

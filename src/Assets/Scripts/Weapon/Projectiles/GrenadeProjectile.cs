@@ -36,7 +36,7 @@ public class GrenadeProjectile : MonoBehaviour, IExplodable
 	
 	public static GrenadeProjectile CreateGrenade(GameObject owner, Vector3 position, Vector3 targetPosition, int damage, bool isLaunched)
 	{
-		GameObject go = isLaunched ? (GameObject)Instantiate(launchedGrenadePrefab) : (GameObject)Instantiate(grenadePrefab);
+		GameObject go = isLaunched ? Instantiate(launchedGrenadePrefab) : Instantiate(grenadePrefab);
 		GrenadeProjectile grenade = go.gameObject.GetComponent<GrenadeProjectile>();
 		
 		grenade.transform.position = position;

@@ -37,7 +37,7 @@ public class MolotovProjectile : MonoBehaviour, IExplodable
 	
 	public static MolotovProjectile CreateObject(GameObject owner, Vector3 position, Vector3 targetPosition, int initialDamage, int fireDamage, float duration, bool isLaunched)
 	{
-		GameObject go = isLaunched ? (GameObject)Instantiate(launchedNapalmPrefab) : (GameObject)Instantiate(molotovPrefab);
+		GameObject go = isLaunched ? Instantiate(launchedNapalmPrefab) : Instantiate(molotovPrefab);
 		MolotovProjectile obj = go.gameObject.GetComponent<MolotovProjectile>();
 		
 		obj.transform.position = position;

@@ -30,7 +30,7 @@ public class MortarShell : MonoBehaviour, IExplodable
 
 	public static MortarShell CreateShell(GameObject owner, Vector3 position, Vector3 targetPosition, int damage)
 	{
-		GameObject go = (GameObject)Instantiate(mortarShellPrefab);
+		GameObject go = Instantiate(mortarShellPrefab);
 		MortarShell shell = go.gameObject.GetComponent<MortarShell>();
 
 		shell.transform.position = position;

@@ -59,7 +59,7 @@ public class SmallExplosiveProjectile : MonoBehaviour, IExplodable
 
 	public static SmallExplosiveProjectile CreateObject(GameObject owner, Vector3 position, int damage)
 	{
-		GameObject go = (GameObject)Instantiate(explosiveProjectilePrefab);
+		GameObject go = Instantiate(explosiveProjectilePrefab);
 		SmallExplosiveProjectile obj = go.gameObject.GetComponent<SmallExplosiveProjectile>();
 		
 		obj.transform.position = position;

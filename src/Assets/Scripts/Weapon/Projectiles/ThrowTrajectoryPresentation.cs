@@ -21,7 +21,7 @@ public class ThrowTrajectoryPresentation : MonoBehaviour {
 		gravity *= gravityMultiplyer;
 		trajectoryPoints = new List<GameObject> ();
 		for (int i = 0; i < presentationPoints; i++) {
-			GameObject new_point = (GameObject)Instantiate(TrajectoryPointPrefeb);
+			GameObject new_point = Instantiate(TrajectoryPointPrefeb);
 			new_point.SetActive(false);
 			trajectoryPoints.Insert(i, new_point);
 		}

@@ -297,20 +297,20 @@ namespace Character.Bandit {
         }
 
         private void ValidateUpgradeValues() {
-            _bandit1Damage = _bandit1Damage > 10 ? 10 : _bandit1Damage;
-            _bandit2Damage = _bandit2Damage > 10 ? 10 : _bandit2Damage;
-            _bandit3Damage = _bandit3Damage > 10 ? 10 : _bandit3Damage;
-            _bandit4Damage = _bandit4Damage > 10 ? 10 : _bandit4Damage;
+            _bandit1Damage = _bandit1Damage > DamageMax ? DamageMax : _bandit1Damage;
+            _bandit2Damage = _bandit2Damage > DamageMax ? DamageMax : _bandit2Damage;
+            _bandit3Damage = _bandit3Damage > DamageMax ? DamageMax : _bandit3Damage;
+            _bandit4Damage = _bandit4Damage > DamageMax ? DamageMax : _bandit4Damage;
         
-            _bandit1Range = _bandit1Range > 10 ? 10 : _bandit1Range;
-            _bandit2Range = _bandit2Range > 10 ? 10 : _bandit2Range;
-            _bandit3Range = _bandit3Range > 10 ? 10 : _bandit3Range;
-            _bandit4Range = _bandit4Range > 10 ? 10 : _bandit4Range;
+            _bandit1Range = _bandit1Range > RangeMax ? RangeMax : _bandit1Range;
+            _bandit2Range = _bandit2Range > RangeMax ? RangeMax : _bandit2Range;
+            _bandit3Range = _bandit3Range > RangeMax ? RangeMax : _bandit3Range;
+            _bandit4Range = _bandit4Range > RangeMax ? RangeMax : _bandit4Range;
         
-            _bandit1SkillsPower = _bandit1SkillsPower > 20 ? 20 : _bandit1SkillsPower;
-            _bandit2SkillsPower = _bandit2SkillsPower > 20 ? 20 : _bandit2SkillsPower;
-            _bandit3SkillsPower = _bandit3SkillsPower > 20 ? 20 : _bandit3SkillsPower;
-            _bandit4SkillsPower = _bandit4SkillsPower > 20 ? 20 : _bandit4SkillsPower;
+            _bandit1SkillsPower = _bandit1SkillsPower > SkillsPowerMax ? SkillsPowerMax : _bandit1SkillsPower;
+            _bandit2SkillsPower = _bandit2SkillsPower > SkillsPowerMax ? SkillsPowerMax : _bandit2SkillsPower;
+            _bandit3SkillsPower = _bandit3SkillsPower > SkillsPowerMax ? SkillsPowerMax : _bandit3SkillsPower;
+            _bandit4SkillsPower = _bandit4SkillsPower > SkillsPowerMax ? SkillsPowerMax : _bandit4SkillsPower;
         }
     }
 }

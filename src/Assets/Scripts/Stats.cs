@@ -45,7 +45,7 @@ public class Stats : MonoBehaviour
     public int SkillPoints = 1;
     public int SkillsPower = 0;
 
-    [HideInInspector] public string ProjectileType = "Projectile";
+    [HideInInspector] public string ProjectileType = ProjectileTypes.Simple;
     [HideInInspector] public int AttackAnimation;
     [HideInInspector] public AudioClip AttackSound;
 

@@ -8,7 +8,7 @@ public class Crossbow: MonoBehaviour, System.IEquatable<IWeapon>, IWeapon
     public float Range { get { return 14.0f; } }
     public int Ammo { get { return 10; } }
     public float Accuracy { get { return 0.95f; } }
-    public string ProjectileType { get { return "BoltProjectile"; } }
+    public string ProjectileType { get { return ProjectileTypes.Bolt; } }
     public float PierceChance { get { return 0.3f; } }
     public int ProjectilesCount { get { return 1; } }
     public int ProjectileGoThroughCount { get { return 1; } }

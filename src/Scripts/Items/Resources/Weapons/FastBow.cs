@@ -8,7 +8,7 @@ public class FastBow: MonoBehaviour, System.IEquatable<IWeapon>, IWeapon
     public float Range { get { return 10.0f; } }
     public int Ammo { get { return 4; } }
     public float Accuracy { get { return 0.95f; } }
-    public string ProjectileType { get { return "ArrowProjectile"; } }
+    public string ProjectileType { get { return ProjectileTypes.Arrow; } }
     public float PierceChance { get { return 0.4f; } }
     public int ProjectilesCount { get { return 1; } }
     public int ProjectileGoThroughCount { get { return 1; } }

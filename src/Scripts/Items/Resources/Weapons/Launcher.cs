@@ -8,7 +8,7 @@ public class Launcher: MonoBehaviour, System.IEquatable<IWeapon>, IWeapon
     public float Range { get { return 12.0f; } }
     public int Ammo { get { return 6; } }
     public float Accuracy { get { return 1.0f; } }
-    public string ProjectileType { get { return "Grenade"; } }
+    public string ProjectileType { get { return ProjectileTypes.Grenade; } }
     public float PierceChance { get { return 0.0f; } }
     public int ProjectilesCount { get { return 1; } }
     public int ProjectileGoThroughCount { get { return 1; } }

@@ -8,7 +8,7 @@ public class MP40: MonoBehaviour, System.IEquatable<IWeapon>, IWeapon
     public float Range { get { return 5.5f; } }
     public int Ammo { get { return 64; } }
     public float Accuracy { get { return 0.7f; } }
-    public string ProjectileType { get { return "Projectile"; } }
+    public string ProjectileType { get { return ProjectileTypes.Simple; } }
     public float PierceChance { get { return 0.0f; } }
     public int ProjectilesCount { get { return 1; } }
     public int ProjectileGoThroughCount { get { return 1; } }

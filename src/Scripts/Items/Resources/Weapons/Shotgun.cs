@@ -8,7 +8,7 @@ public class Shotgun: MonoBehaviour, System.IEquatable<IWeapon>, IWeapon
     public float Range { get { return 4.0f; } }
     public int Ammo { get { return 8; } }
     public float Accuracy { get { return 0.6f; } }
-    public string ProjectileType { get { return "Projectile"; } }
+    public string ProjectileType { get { return ProjectileTypes.Simple; } }
     public float PierceChance { get { return 0.0f; } }
     public int ProjectilesCount { get { return 3; } }
     public int ProjectileGoThroughCount { get { return 1; } }

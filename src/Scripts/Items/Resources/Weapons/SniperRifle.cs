@@ -8,7 +8,7 @@ public class SniperRifle: MonoBehaviour, System.IEquatable<IWeapon>, IWeapon
     public float Range { get { return 16.0f; } }
     public int Ammo { get { return 5; } }
     public float Accuracy { get { return 1.0f; } }
-    public string ProjectileType { get { return "Projectile"; } }
+    public string ProjectileType { get { return ProjectileTypes.Simple; } }
     public float PierceChance { get { return 0.2f; } }
     public int ProjectilesCount { get { return 1; } }
     public int ProjectileGoThroughCount { get { return 1; } }

@@ -8,7 +8,7 @@ public class Sword: MonoBehaviour, System.IEquatable<IWeapon>, IWeapon
     public float Range { get { return 12.0f; } }
     public int Ammo { get { return 5; } }
     public float Accuracy { get { return 0.9f; } }
-    public string ProjectileType { get { return "SlashingProjectile"; } }
+    public string ProjectileType { get { return ProjectileTypes.Slashing; } }
     public float PierceChance { get { return 0.0f; } }
     public int ProjectilesCount { get { return 1; } }
     public int ProjectileGoThroughCount { get { return 1; } }

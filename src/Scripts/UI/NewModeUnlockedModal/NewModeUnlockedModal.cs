@@ -25,7 +25,7 @@ namespace Game.UI.NewModeUnlockedModal
         {
             _newUnlockedKey = GameProgressManager.GetNewUnlocked();
 
-            if (_newUnlockedKey == "none")
+            if (_newUnlockedKey == GameProgressManager.NoneNewUnlocked)
             {
                 return;
             }
@@ -41,31 +41,31 @@ namespace Game.UI.NewModeUnlockedModal
             SkeletonKingImage.SetActive(false);
             EndlessModeImage.SetActive(false);
 
-            if (_newUnlockedKey == "GP_B2")
+            if (_newUnlockedKey == GameProgressRepository.ZombieLordKey)
             {
                 ZombieLordImage.SetActive(true);
                 NewModeUnlockedText.text = _newModeUnlockedPrefix + _zombieLordText;
             }
 
-            if (_newUnlockedKey == "GP_B3")
+            if (_newUnlockedKey == GameProgressRepository.WildZombieHoundKey)
             {
                 WildZombieHoundImage.SetActive(true);
                 NewModeUnlockedText.text = _newModeUnlockedPrefix + _wildZombieHoundText;
             }
 
-            if (_newUnlockedKey == "GP_B4")
+            if (_newUnlockedKey == GameProgressRepository.ArmoredSkeletonKey)
             {
                 ArmoredSkeletonImage.SetActive(true);
                 NewModeUnlockedText.text = _newModeUnlockedPrefix + _armoredSkeletonText;
             }
 
-            if (_newUnlockedKey == "GP_B5")
+            if (_newUnlockedKey == GameProgressRepository.SkeletonKingKey)
             {
                 SkeletonKingImage.SetActive(true);
                 NewModeUnlockedText.text = _newModeUnlockedPrefix + _skeletonKingText;
             }
 
-            if (_newUnlockedKey == "GP_EM")
+            if (_newUnlockedKey == GameProgressRepository.EndlessModeKey)
             {
                 EndlessModeImage.SetActive(true);
                 NewModeUnlockedText.text = _newModeUnlockedPrefix + _endlessModeText;

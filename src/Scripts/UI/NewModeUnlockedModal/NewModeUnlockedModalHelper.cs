@@ -14,7 +14,7 @@ namespace Game.UI.NewModeUnlockedModal
 
         private void Start ()
         {
-            if (GameProgressManager.GetNewUnlocked() == "none")
+            if (GameProgressManager.GetNewUnlocked() == GameProgressManager.NoneNewUnlocked)
             {
                 return;
             }

@@ -20,9 +20,9 @@ public class StartingScreenDifficultyManager : MonoBehaviour
 
         _difficultyTexts = new Dictionary<string, string>()
         {
-            { "easy", _easyText },
-            { "normal", _normalText },
-            { "hard", _hardText }
+            { GameDifficultiesService.EASY, _easyText },
+            { GameDifficultiesService.NORMAL, _normalText },
+            { GameDifficultiesService.HARD, _hardText }
         };
 
         CheckStatus();
@@ -40,9 +40,9 @@ public class StartingScreenDifficultyManager : MonoBehaviour
 
     private void CheckStatus()
     {
-        EasyToggleButton.interactable = GameDifficultiesService.Current != "easy";
-        NormalToggleButton.interactable = GameDifficultiesService.Current != "normal";
-        HardToggleButton.interactable = GameDifficultiesService.Current != "hard";
+        EasyToggleButton.interactable = GameDifficultiesService.Current != GameDifficultiesService.EASY;
+        NormalToggleButton.interactable = GameDifficultiesService.Current != GameDifficultiesService.NORMAL;
+        HardToggleButton.interactable = GameDifficultiesService.Current != GameDifficultiesService.HARD;
         DifficultyText.text = _difficultyTexts[GameDifficultiesService.Current];
     }
 

@@ -21,7 +21,7 @@ namespace Game
 
         public void NecromancerDefeated()
         {
-            if (_gameProgressRepo.ZombieLordStatus == 0)
+            if (_gameProgressRepo.ZombieLordStatus == GameProgressRepository.Locked)
             {
                 _gameProgressRepo.MakeNewUnlocked(GameProgressRepository.ZombieLordKey);
             }
@@ -29,49 +29,49 @@ namespace Game
 
         public void ZombieLordDefeated()
         {
-            if (_gameProgressRepo.WildZombieHoundStatus == 0)
+            if (_gameProgressRepo.WildZombieHoundStatus == GameProgressRepository.Locked)
                 _gameProgressRepo.MakeNewUnlocked(GameProgressRepository.WildZombieHoundKey);
         }
 
         public void WildZombieHoundDefeated()
         {
-            if (_gameProgressRepo.ArmoredSkeletonStatus == 0)
+            if (_gameProgressRepo.ArmoredSkeletonStatus == GameProgressRepository.Locked)
                 _gameProgressRepo.MakeNewUnlocked(GameProgressRepository.ArmoredSkeletonKey);
         }
 
 
         public void ArmoredSkeletonDefeated()
         {
-            if (_gameProgressRepo.SkeletonKingStatus == 0)
+            if (_gameProgressRepo.SkeletonKingStatus == GameProgressRepository.Locked)
                 _gameProgressRepo.MakeNewUnlocked(GameProgressRepository.SkeletonKingKey);
         }
 
         public void SkeletonKingDefeated()
         {
-            if (_gameProgressRepo.EndlessModeStatus == 0)
+            if (_gameProgressRepo.EndlessModeStatus == GameProgressRepository.Locked)
                 _gameProgressRepo.MakeNewUnlocked(GameProgressRepository.EndlessModeKey);
         }
 
 
         public string GetNewUnlocked()
         {
-            if (_gameProgressRepo.ZombieLordStatus == 1)
+            if (_gameProgressRepo.ZombieLordStatus == GameProgressRepository.NewUnlocked)
             {
                 return GameProgressRepository.ZombieLordKey;
             }
-            else if (_gameProgressRepo.WildZombieHoundStatus == 1)
+            else if (_gameProgressRepo.WildZombieHoundStatus == GameProgressRepository.NewUnlocked)
             {
                 return GameProgressRepository.WildZombieHoundKey;
             }
-            else if (_gameProgressRepo.ArmoredSkeletonStatus == 1)
+            else if (_gameProgressRepo.ArmoredSkeletonStatus == GameProgressRepository.NewUnlocked)
             {
                 return GameProgressRepository.ArmoredSkeletonKey;
             }
-            else if (_gameProgressRepo.SkeletonKingStatus == 1)
+            else if (_gameProgressRepo.SkeletonKingStatus == GameProgressRepository.NewUnlocked)
             {
                 return GameProgressRepository.SkeletonKingKey;
             }
-            else if (_gameProgressRepo.EndlessModeStatus == 1)
+            else if (_gameProgressRepo.EndlessModeStatus == GameProgressRepository.NewUnlocked)
             {
                 return GameProgressRepository.EndlessModeKey;
             }

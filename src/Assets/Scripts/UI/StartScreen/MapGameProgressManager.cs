@@ -27,7 +27,7 @@ namespace Game.UI.StartScreen
 
         private void CheckMode(int status, Button button, Image image)
         {
-            if (status != 0)
+            if (status != GameProgressRepository.Locked)
             {
                 EnableMode(button, image);
             }

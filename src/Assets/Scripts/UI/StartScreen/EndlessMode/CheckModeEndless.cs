@@ -15,7 +15,7 @@ namespace Game.UI.StartScreen.EndlessMode
 
         private void CheckMode(int status, Button button)
         {
-            if (status == 0)
+            if (status == GameProgressRepository.Locked)
             {
                 button.interactable = false;
             }

@@ -13,8 +13,7 @@ public class ConsumablesManager : MonoBehaviour
     {
         if (!PlayerPrefs.HasKey("rAd"))
         {
-            var l = System.DateTime.Now.Subtract(new System.TimeSpan(864000000000L)).Ticks.ToString();
-            PlayerPrefs.SetString("rAd", l);
+            PlayerPrefs.SetString("rAd", System.DateTime.Now.Subtract(new System.TimeSpan(864000000000L)).Ticks.ToString());
         }
     }
 

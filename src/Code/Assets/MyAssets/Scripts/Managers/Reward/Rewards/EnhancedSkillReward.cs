@@ -27,8 +27,7 @@ public class EnhancedSkillReward : Reward
 
     public override void Activate()
     {   
-        var skillObj = GetBandit().GetComponent(Type.GetType(SkillClassName));
-        ISkill skill = skillObj as ISkill;
+        ISkill skill = GetBandit().GetComponent(Type.GetType(SkillClassName)) as ISkill;
         skill.Enhance();
     }
 }

@@ -152,8 +152,8 @@ namespace Game.GameTypes.EndlessGame
             nextWave["Portal"] =  2;
             nextWave["PortalGreenSkeletons"] = 2;
             nextWave["PortalGreenSkeletonArchers"] = 2;
-            nextWave["GreenSkeleton"] = UnityEngine.Random.Range(2, 6);;
-            nextWave["GreenSkeletonArcher"] = UnityEngine.Random.Range(2, 6);;
+            nextWave["GreenSkeleton"] = UnityEngine.Random.Range(2, 6);
+            nextWave["GreenSkeletonArcher"] = UnityEngine.Random.Range(2, 6);
             return nextWave;
         }
         
@@ -169,8 +169,8 @@ namespace Game.GameTypes.EndlessGame
             nextWave["Portal"] = UnityEngine.Random.Range(1, 3);
             nextWave["PortalGreenSkeletons"] = UnityEngine.Random.Range(1, 3);
             nextWave["PortalGreenSkeletonArchers"] = UnityEngine.Random.Range(1, 3);
-            nextWave["GreenSkeleton"] = UnityEngine.Random.Range(1, waveNumber);;
-            nextWave["GreenSkeletonArcher"] = UnityEngine.Random.Range(1, waveNumber);;
+            nextWave["GreenSkeleton"] = UnityEngine.Random.Range(1, waveNumber);
+            nextWave["GreenSkeletonArcher"] = UnityEngine.Random.Range(1, waveNumber);
             return nextWave;
         }
     }
